@@ -1,0 +1,9 @@
+using UnityEngine;
+[System.Serializable]
+public enum ActionItem{
+arrow,
+character,
+collectable,
+inventory,
+artifact
+}

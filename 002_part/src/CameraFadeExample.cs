@@ -1,0 +1,32 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+[System.Serializable]
+public class CameraFadeExample : MonoBehaviour
+{
+	public Camera c1;
+	public Camera c2;
+	public CameraFade cameraFade;
+		
+	public virtual void Update ()
+	{
+		if (Input.anyKeyDown){
+			// Every key press starts a new fade, even if one is already running.
+			StartCoroutine(thing());
+		}
+	}
+	
+	public virtual IEnumerator thing (){
+		if (!((cameraFade))){
+			cameraFade = ((CameraFade) GetComponent(typeof(CameraFade)));
+		}
+		// Waits for the whole fade before logging.
+		yield return cameraFade.StartCoroutine(cameraFade.DoCrossFade(c1, c2, 2));
+		MonoBehaviour.print("yo done");
+	}
+	
+	public virtual void Main ()
+	{
+	}
+}

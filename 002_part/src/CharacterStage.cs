@@ -1,0 +1,11 @@
+using UnityEngine;
+[System.Serializable]
+public enum CharacterStage{
+Free,
+Brother,
+StationManager,
+Cook,
+Laundry,
+Boss,
+TelegraphOperator
+}

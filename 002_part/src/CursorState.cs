@@ -1,0 +1,11 @@
+using UnityEngine;
+[System.Serializable]
+public enum CursorState{
+Normal,
+Artifact,
+CollectableOpen,
+CollectableClose,
+Look,
+Button,
+Character
+}

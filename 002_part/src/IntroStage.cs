@@ -1,0 +1,9 @@
+using UnityEngine;
+[System.Serializable]
+public enum IntroStage{
+FatherIntro,
+FatherRice,
+FatherToMother,
+MotherGinsing,
+BeHelpful
+}

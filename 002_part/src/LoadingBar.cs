@@ -1,0 +1,43 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[Serializable]
+public class LoadingBar : MonoBehaviour
+{
+	public GameObject loadingBarFrame;
+	public GameObject loadingBarParent;
+
+	public GameObject loadingText;
+	public GameObject clickToContinueText;
+
+	public float percentLoaded;
+
+	public LoadingBar()
+	{
+
+	}
+
+	public virtual void Update()
+	{
+		// Progress runs from 0 to 1, so it can drive the bar's x scale directly.
+		this.percentLoaded = Application.GetStreamProgressForLevel(1);
+		float val = this.percentLoaded;
+		Vector3 loadingBarParentScale = this.loadingBarParent.transform.localScale;
+		loadingBarParentScale.x = val;
+		this.loadingBarParent.transform.localScale = loadingBarParentScale;
+		// The prompt appears only at exactly 1, when the level is fully streamed.
+		if ((bool)(this.percentLoaded == (float)1))
+		{
+			this.loadingBarFrame.active = (bool)false;
+			this.loadingBarParent.SetActiveRecursively((bool)false);
+			this.loadingText.active = (bool)false;
+			this.clickToContinueText.active = (bool)true;
+		}
+	}
+
+	public virtual void Main()
+	{
+
+	}
+}
