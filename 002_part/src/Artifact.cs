@@ -33,11 +33,10 @@ public class Artifact : InventoryItem
 	
 	public override IEnumerator OnMouseUp () {
 		
-		// Clicks do nothing while zoomed and act only when y <= -10. A reachable artifact is
-		// reported as found first; the inspection view opens only when it is out of reach and
-		// already collected.
+		// Clicks do nothing while zoomed. A reachable artifact in the world is reported as found;
+		// a journal artifact (y <= -10) opens the inspection view once it is collected.
 		if(zoomState) { } 
-		else if(this.transform.position.y <= -10 && CSUtil.ColliderMouseCheck(this.collider, GameController.Controller.maxInteractionDistance, GameController.PlayerCamera)){
+		else if(!(this.transform.position.y <= -10) && CSUtil.ColliderMouseCheck(this.collider, GameController.Controller.maxInteractionDistance, GameController.PlayerCamera)){
 			
 			GameController.Controller.FoundArtifact(this);
 			

@@ -188,6 +188,17 @@ public class CharacterScript : MonoBehaviour
 	}
 	
 	/// <summary>
+	/// Sets the state of the dialog the character offers now; without one nothing changes.
+	/// </summary>
+	public void SetCurrentDialogState(DialogState state){
+		
+		currentDialog = GetDialog();
+		
+		if(currentDialog)
+			currentDialog.dialogState = state;
+	}
+	
+	/// <summary>
 	/// Matches by GameObject name, and the first dialog wanting the item wins. Dialogs without a
 	/// wantedItem are skipped, and null means no dialog wants it.
 	/// </summary>

@@ -72,7 +72,7 @@ public class GUIController : MonoBehaviour
 	/// </summary>
 	public virtual void ShowActionLabel(GameObject @object, ActionItem action, string detail)
 	{
-		if (this.suspendHighlight || RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(this.journalView, "isMoving")) || this.inventoryView.inspectedItem)
+		if (this.suspendHighlight || RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(this.journalView, "menuMoving")) || this.inventoryView.inspectedItem)
 		{
 			return;
 		}

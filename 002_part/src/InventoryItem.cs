@@ -145,6 +145,14 @@ public class InventoryItem : MonoBehaviour
 		return inventoryRotation;
 	}
 	
+	public virtual void SaveTransform()
+	{
+	}
+	
+	public virtual void LoadTransform()
+	{
+	}
+	
 	/// <summary>
 	/// This is called on every drag frame. The collider is turned off so that the release raycast
 	/// hits what lies under the item, not the item itself.

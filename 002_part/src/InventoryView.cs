@@ -145,7 +145,7 @@ public class InventoryView : MonoBehaviour {
 		
 		// re-evaluate the position of inventory items after we've reset the anchor position
 		foreach (GameObject item in inventory) {
-			(item.GetComponent(typeof(InventoryItem)) as InventoryItem).inventoryPos = item.transform.localPosition;
+			(item.GetComponent(typeof(InventoryItem)) as InventoryItem).SetInventoryPos(item.transform.localPosition);
 		}
 	}
 	

@@ -71,9 +71,7 @@ public class JournalView : MonoBehaviour
    public virtual void ShowArtifacts()
    {
       artifactsCamera.gameObject.active = false;
-      // activeQuest is a string, so the property lookup is resolved at runtime on a string.
-      object questObject = UnityRuntimeServices.GetProperty(activeQuest, "gameObject");
-      RuntimeServices.SetProperty(questObject, "active", false);
+      characterDesc.gameObject.active = false;
    }
 
    public virtual GameObject GetJournalArtifact(string n)
@@ -113,8 +111,7 @@ public class JournalView : MonoBehaviour
    public virtual void ShowQuests()
    {
       artifactsCamera.gameObject.active = true;
-      object questObject = UnityRuntimeServices.GetProperty(activeQuest, "gameObject");
-      RuntimeServices.SetProperty(questObject, "active", true);
+      characterDesc.gameObject.active = true;
    }
 
    public virtual IEnumerator OpenMenu()

@@ -193,6 +193,22 @@ public class MetaGUIView : MonoBehaviour
     }
 
     /// <summary>
+    /// Steps the focus through the active node controller's buttons, wrapping at both ends, and shows
+    /// the focused button's label.
+    /// </summary>
+    public virtual void NextNodeButton(int step)
+    {
+        if (!activeNodeController)
+        {
+            return;
+        }
+        NodeButton[] buttons = activeNodeController.nodeButtons;
+        buttonFocusCounter = ((buttonFocusCounter + step) % buttons.Length + buttons.Length) % buttons.Length;
+        activeNodeButton = buttons[buttonFocusCounter];
+        GUIController.Controller.ShowActionLabel(activeNodeButton.gameObject, ActionItem.arrow, string.Empty);
+    }
+
+    /// <summary>
     /// The message is held for 1 second, then slides off.
     /// </summary>
     public virtual IEnumerator ShowArtifactMessage(string message)

@@ -23,7 +23,7 @@ public class UVPlayer : MonoBehaviour
 		// done is never set, so the loop runs until the component stops.
 		while (!done)
 		{
-			yield return global::UnityScript.Lang.UnityRuntimeServices.Invoke(((UVAnim)this.GetComponent(typeof(UVAnim))), "PlayThroughOnce", new object[0], typeof(MonoBehaviour));
+			yield return global::UnityScript.Lang.UnityRuntimeServices.Invoke(((UVAnim)this.GetComponent(typeof(UVAnim))), "PlayCoroutine", new object[0], typeof(MonoBehaviour));
 		}
 	}
 

@@ -135,8 +135,8 @@ public class spriteEngine : MonoBehaviour {
 		
 		//stop any existing clip and load in the new one
 		StopAllCoroutines();
-		frames = new Texture2D[lib[i].gt.Length];
-		frames = lib[i].gt;
+		frames = new Texture2D[lib[i].textures.Length];
+		frames = lib[i].textures;
 		
 		currentFr = lib[i].frameRate;
 		

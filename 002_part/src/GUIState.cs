@@ -1,8 +1,0 @@
-using UnityEngine;
-[System.Serializable]
-public enum GUIState{
-ignore,
-onscreen,
-offscreen,
-inTransition
-}
