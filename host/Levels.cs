@@ -219,6 +219,7 @@ namespace Host
             var journalCam = Cam("Journal Camera", new Vector3(0, -300, 0), 30);
             var artifactsCam = Cam("Artifacts Camera", new Vector3(0, -350, 0), 31);
             var viewer = Cam("Object Viewer", new Vector3(0, -400, 0), 40);
+            viewer.cullingMask = 1 << 9;
             var titleCam = Cam("Title Camera", new Vector3(0, -500, 0), 50);
 
             // GUI elements first, so that they are awake before the views that move them.
@@ -325,7 +326,7 @@ namespace Host
 
             // The journal: its page slides on with its tabs, artifacts, quest text and checklist.
             var journal = Box("Journal", At(journalCam, 250, 400) + Vector3.forward * 2, new Vector3(6, 8, 0.1f), null, false);
-            Text(journal, "Journal: Artifacts / Quests");
+            Text(journal, "Artifacts | Quests");
             var openMenuState = Slide(journal, GUIState.offscreen);
             Add<ArtifactButton>(Box("Artifacts Tab", At(journalCam, 120, 650), new Vector3(1.2f, 0.4f, 0.1f), journal));
             Add<QuestButton>(Box("Quests Tab", At(journalCam, 300, 650), new Vector3(1.2f, 0.4f, 0.1f), journal));
@@ -351,6 +352,7 @@ namespace Host
                 float y = 480 - i * 60;
                 entry.charOff = Button(name + " unknown", name + ": not met", journalCam, 380, y, checklistObject);
                 entry.charOn = Button(name + " met", name + ": met", journalCam, 380, y, checklistObject);
+                Add<MouseOverText>(entry.charOff).description = "Someone you have not met yet.";
                 Add<MouseOverText>(entry.charOn).description = name == "Cook" ? "The cook runs the cafe." : "Your uncle is leaving on the train.";
                 entry.charCheckmark = Button(name + " done", name + ": quest done", journalCam, 460, y, checklistObject);
                 var coin = Box(name + " coin", At(journalCam, 330, y), Vector3.one * 0.3f, checklistObject, false);

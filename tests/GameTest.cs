@@ -58,16 +58,21 @@ public abstract class GameTest : IDisposable
         Engine.Step();
     }
 
-    /// <summary>Plays host/example.txt from the loading page up to the part whose comment begins
-    /// with the given words (all of it when null).</summary>
-    protected static void Play(string until = null)
+    /// <summary>Plays host/example.txt up to the part whose comment begins with the given words
+    /// (to its end when null): from the loading page, or on from the part named by from.</summary>
+    protected static void Play(string until, string from = null)
     {
-        Engine.LoadLevel(0);
-        Engine.Step();
+        if (from == null)
+        {
+            Engine.LoadLevel(0);
+            Engine.Step();
+        }
+        bool playing = from == null;
         foreach (var line in File.ReadLines("example.txt"))
         {
             if (until != null && line.StartsWith("# " + until)) return;
-            if (line.StartsWith("#") || line == "look" || line == "quit" || line.Trim() == "") continue;
+            playing |= from != null && line.StartsWith("# " + from);
+            if (!playing || line.StartsWith("#") || line == "look" || line == "quit") continue;
             Do(line);
         }
         Assert.True(until == null, "the example has no part " + until);

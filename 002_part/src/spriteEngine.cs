@@ -192,12 +192,13 @@ public class spriteEngine : MonoBehaviour {
 	/// <summary>
 	/// For looping clips the counter is reset to 0 on the last frame and then advanced, so playback
 	/// resumes at frame 1. Clips with neither looping nor yoyo stop once the counter passes the
-	/// last frame. playInverted is recomputed on every call.
+	/// last frame. A yoyo clip keeps playing backwards from its last frame until it reaches frame 0.
 	/// </summary>
 	public void handleLoopType(){
 		
-		//always assume that will play check inverted options
-		playInverted = false;
+		//always assume that will play check inverted options, unless a yoyo is on its way back
+		if(lib[currentlyLoadedLib].eLoopType != loopType.yoyo)
+			playInverted = false;
 		
 		print("laoded" +currentlyLoadedLib);
 		//check to see if we should change settings based on clip loop options (for graphics purposes we dont need the play once setting)

@@ -9,6 +9,7 @@ namespace UnityEngine
     public sealed class Camera : Behaviour
     {
         public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
+        public int cullingMask = -1;
         public RenderTexture targetTexture;
 
         /// <summary>The enabled camera tagged "MainCamera".</summary>
@@ -125,14 +126,15 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>The nearest enabled collider of an active object, leaving out layer 2 (Ignore Raycast).</summary>
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
+        /// <summary>The nearest enabled collider of an active object on the given layers; by default
+        /// every layer but 2 (Ignore Raycast).</summary>
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask = ~(1 << 2))
         {
             hitInfo = default;
             bool any = false;
             foreach (var c in Engine.components.OfType<Collider>())
             {
-                if (!c.enabled || c.destroyed || c.gameObject.layer == 2 || !c.gameObject.activeInHierarchy) continue;
+                if (!c.enabled || c.destroyed || (layerMask & 1 << c.gameObject.layer) == 0 || !c.gameObject.activeInHierarchy) continue;
                 if (c.Raycast(ray, out var h, distance) && (!any || h.distance < hitInfo.distance)) { hitInfo = h; any = true; }
             }
             return any;

@@ -448,12 +448,12 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The object under the mouse: the first collider hit, trying the enabled cameras
-        /// from the highest depth down.</summary>
+        /// <summary>The object under the mouse: the first collider hit on the layers a camera shows,
+        /// trying the enabled cameras from the highest depth down.</summary>
         public static GameObject ObjectUnderMouse(Vector3 screenPoint, out Camera through)
         {
             foreach (var cam in Camera.allCameras.OrderByDescending(c => c.depth))
-                if (Physics.Raycast(cam.ScreenPointToRay(screenPoint), out var hit, cam.farClipPlane))
+                if (Physics.Raycast(cam.ScreenPointToRay(screenPoint), out var hit, cam.farClipPlane, cam.cullingMask & ~(1 << 2)))
                 {
                     through = cam;
                     return hit.collider.gameObject;
