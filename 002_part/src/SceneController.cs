@@ -12,9 +12,10 @@ public class SceneController : MonoBehaviour
 		if(tempLink == null){
 			
 			tempLink = new UnityScript.Lang.Array();
-			tempLink.Push(id);
 			
 		}
+		
+		tempLink.Push(id);
 	}
 	
 	public void Start(){
