@@ -95,7 +95,8 @@ public class Rules : GameTest
         Assert.Contains("Dialog: Firewood! Here are twenty cents.", Look());
         Do("click Close", "wait 6", "click arrow from cafe", "wait 4", "drag \"Letter\" \"Father\"");
         Assert.True(Logged("this item belongs to a different quest"));
-        Assert.Contains("Letter", Gui.inventoryView.inventory.Cast<GameObject>().Select(o => o.name));
+        var letter = Gui.inventoryView.inventory.Cast<GameObject>().First(o => o.name == "Letter").transform;
+        Assert.Equal(Slot("Letter"), letter.localPosition);
     }
 
     [Fact]

@@ -211,22 +211,18 @@ namespace UnityEngine
         public string text = "";
     }
 
-    public class Texture : Object
-    {
-        public int width, height;
-    }
+    public class Texture : Object { }
 
     public sealed class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
+    /// <summary>A texture that a camera renders into; nothing is rendered here.</summary>
     public sealed class RenderTexture : Texture
     {
-        public int depth;
-        public bool created;
-        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; created = true; }
-        public void Release() => created = false;
+        public RenderTexture(int width, int height, int depth) { }
+        public void Release() { }
     }
 
     public sealed class Shader : Object
@@ -269,10 +265,7 @@ namespace UnityEngine
         public static Terrain activeTerrain => (Terrain)Object.FindObjectOfType(typeof(Terrain));
     }
 
-    public sealed class LightmapData
-    {
-        public Texture2D lightmapFar, lightmapNear;
-    }
+    public sealed class LightmapData { }
 
     public static class LightmapSettings
     {

@@ -266,7 +266,6 @@ namespace UnityEngine
             return t;
         }
 
-        public int childCount => children.Count;
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }
 }

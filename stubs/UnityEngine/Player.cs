@@ -61,7 +61,6 @@ namespace UnityEngine
         static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
         public static float time => (float)Engine.time;
         public static float deltaTime => Engine.frameTime;
-        public static int frameCount => Engine.frameCount;
         public static float realtimeSinceStartup => (float)clock.Elapsed.TotalSeconds;
     }
 

@@ -7,8 +7,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
-
     public sealed class AnimationEvent
     {
         public float time;
@@ -23,7 +21,6 @@ namespace UnityEngine
     {
         internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
         public float length;
-        public WrapMode wrapMode;
         public void AddEvent(AnimationEvent e) => events.Add(e);
     }
 
@@ -33,7 +30,6 @@ namespace UnityEngine
         public string name;
         public float time, speed = 1, weight;
         public bool enabled;
-        public WrapMode wrapMode;
         public float length => clip.length;
         public float normalizedTime { get => length > 0 ? time / length : 0; set => time = value * length; }
     }
@@ -49,12 +45,11 @@ namespace UnityEngine
         public void AddClip(AnimationClip clip, string newName)
         {
             states.RemoveAll(s => s.name == newName);
-            states.Add(new AnimationState { clip = clip, name = newName, wrapMode = clip.wrapMode });
+            states.Add(new AnimationState { clip = clip, name = newName });
             if (!this.clip) this.clip = clip;
         }
 
         public bool isPlaying => states.Any(s => s.enabled);
-        public bool IsPlaying(string name) => this[name]?.enabled == true;
         public bool Play() => clip && Play(clip.name);
 
         /// <summary>Plays the named state from its current time and stops the others.</summary>
@@ -87,15 +82,14 @@ namespace UnityEngine
                 foreach (var e in s.clip.events)
                     if (s.speed >= 0 ? e.time > from && e.time <= s.time : e.time < from && e.time >= s.time)
                         gameObject.SendMessage(e.functionName, e, SendMessageOptions.DontRequireReceiver);
-                if (s.wrapMode == WrapMode.Loop) s.time = s.length > 0 ? (s.time % s.length + s.length) % s.length : 0;
-                else if (s.speed >= 0 ? s.time >= s.length : s.time <= 0) { s.enabled = false; s.time = 0; }
+                if (s.speed >= 0 ? s.time >= s.length : s.time <= 0) { s.enabled = false; s.time = 0; }
             }
         }
 
         internal override Component CloneFor(GameObject target)
         {
             var copy = (Animation)MemberwiseClone();
-            copy.states = states.Select(s => new AnimationState { clip = s.clip, name = s.name, speed = s.speed, wrapMode = s.wrapMode }).ToList();
+            copy.states = states.Select(s => new AnimationState { clip = s.clip, name = s.name, speed = s.speed }).ToList();
             return copy;
         }
 
