@@ -56,7 +56,8 @@ namespace UnityEngine
         }
 
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public bool active { get => activeSelf; set => SetActive(value); }
+        /// <summary>Unity 4's old flag: reads as activeInHierarchy, sets the object's own state.</summary>
+        public bool active { get => activeInHierarchy; set => SetActive(value); }
 
         public void SetActive(bool value)
         {
