@@ -245,8 +245,7 @@ namespace Host
             Calls(Button("Right Arrow", ">", meta, 140, 40), "RightArrowClicked");
             var nav = Button("Nav Arrow", "^", meta, 220, 40);
             var navButton = Add<NavButton>(nav);
-            navButton.hoverMesh = new Mesh { name = "nav hover" };
-            navButton.onScreenGUIObject = navButton.hoverGUIObject = Slide(nav, GUIState.ignore);
+            navButton.onScreenGUIObject = Slide(nav, GUIState.ignore);
             nav.renderer.sharedMaterial.color = Color.white;
 
             var cursor = Box("Cursor", At(meta, 512, 384), Vector3.one * 0.2f, null, false);
@@ -436,7 +435,6 @@ namespace Host
             journalView.characterDesc = characterDescText;
             journalView.artifactMouseOverMessage = artifactHoverText;
             journalView.inventoryMouseOverMessage = inventoryHoverText;
-            journalView.artifactMaterial = Mat();
             journalView.blackArtifactsMaterial = new Material((Shader)null) { color = Color.black };
             journalView.artifacts = new[] { journalPhoto.gameObject };
 
@@ -536,7 +534,6 @@ namespace Host
 
             var cameraController = Add<CameraController>(Obj("CameraController", Vector3.zero));
             cameraController.defaultPath = startPath;
-            cameraController.introPath = startPath;
             cameraController.primaryGameCamera = main;
             cameraController.cutsceneCamera = introCamera;
 
