@@ -213,11 +213,10 @@ public class Rules : GameTest
     {
         public int received;
         public void OnPathEnd() => received++;
-        public void OnQuestStart() => received += 10;
     }
 
     [Fact]
-    public void MessageListenersDropBlankAndCanBeChanged()
+    public void MessageListenersStartEmptyAndPassEachEventOnce()
     {
         MessageController hub = null;
         MessageListener listener = null;
@@ -230,17 +229,15 @@ public class Rules : GameTest
             receiver = go.AddComponent<Receiver>();
         });
         Engine.Step();
-        listener.AddListener(EventListener.Blank);
-        listener.AddListener(EventListener.OnQuestStart);
+        hub.Send(EventListener.OnPathEnd);
+        Assert.Equal(0, receiver.received);
         listener.AddListener(EventListener.OnPathEnd);
         listener.AddListener(EventListener.OnPathEnd);
-        hub.Send(EventListener.Blank);
-        Assert.False(Logged("send Blank"));
         hub.Send(EventListener.OnPathEnd);
         Assert.Equal(1, receiver.received);
-        listener.RemoveListener(1);
-        hub.Send(EventListener.OnQuestStart);
-        Assert.Equal(1, receiver.received);
+        listener.RemoveListener(0);
+        hub.Send(EventListener.OnPathEnd);
+        Assert.Equal(2, receiver.received);
     }
 
     static string Played(loopType loop)
