@@ -67,17 +67,11 @@ namespace Host
             return true;
         }
 
-        static bool InView(Vector3 p) => Camera.allCameras.Any(c =>
-        {
-            var v = c.WorldToViewportPoint(p);
-            return v.z > c.nearClipPlane && v.z < c.farClipPlane && v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1;
-        });
-
         /// <summary>Every text on screen, one a line: its object's name and the text.</summary>
         public static string Look()
         {
             var lines = UnityEngine.Object.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>()
-                .Where(t => t.text.Trim() != "" && Shown(t.gameObject) && InView(t.transform.position))
+                .Where(t => t.text.Trim() != "" && Shown(t.gameObject) && Engine.OnScreen(t.transform.position))
                 .Select(t => "> " + t.name + ": " + t.text.Replace('\n', ' ').Trim());
             return string.Join(Environment.NewLine, lines.DefaultIfEmpty("> (no text on screen)"));
         }
@@ -103,7 +97,7 @@ namespace Host
                     {
                         var p = cam.WorldToScreenPoint(bounds.center + Vector3.Scale(bounds.extents, offset));
                         if (p.z <= 0 || p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) continue;
-                        if (Engine.ObjectUnderMouse(p, out _) == go) { point = p; target = go; return true; }
+                        if (Engine.ObjectUnderMouse(p) == go) { point = p; target = go; return true; }
                     }
             }
             point = default;

@@ -141,22 +141,17 @@ namespace UnityEngine
             coroutines.RemoveAll(co => co.owner.go == go && (co.done = true));
         }
 
-        internal static Component[] Typed(Type type, IList list)
+        /// <summary>An array whose element type is the one asked for, as Unity's lookups give.</summary>
+        internal static Array Typed(Type type, IList list)
         {
             var array = Array.CreateInstance(type, list.Count);
             list.CopyTo(array, 0);
-            return (Component[])array;
+            return array;
         }
 
-        internal static Object[] FindObjects(Type type)
-        {
-            IList found = typeof(GameObject).IsAssignableFrom(type)
-                ? objects.Where(o => o.activeInHierarchy).ToList()
-                : (IList)components.Where(c => type.IsInstanceOfType(c) && Live(c)).ToList();
-            var array = Array.CreateInstance(type, found.Count);
-            found.CopyTo(array, 0);
-            return (Object[])array;
-        }
+        internal static Object[] FindObjects(Type type) => (Object[])Typed(type, typeof(GameObject).IsAssignableFrom(type)
+            ? objects.Where(o => o.activeInHierarchy).ToList()
+            : (IList)components.Where(c => type.IsInstanceOfType(c) && Live(c)).ToList());
 
         internal static GameObject Find(string path)
         {
@@ -308,10 +303,8 @@ namespace UnityEngine
             return type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type);
         }
 
-        /// <summary>Calls a message on one script: a method with that name and no or one parameter;
-        /// one that returns IEnumerator runs as a coroutine. False when the script has no such method.</summary>
-        internal static bool Call(MonoBehaviour mb, string name, object value) => Invoke(mb, name, value, out _);
-
+        /// <summary>Calls a script's method with that name and no or one parameter. False when the
+        /// script has no such method; an exception it throws is logged.</summary>
         static bool Invoke(MonoBehaviour mb, string name, object value, out object result)
         {
             result = null;
@@ -324,7 +317,15 @@ namespace UnityEngine
             {
                 result = method.Invoke(mb, ps.Length == 0 ? null : new[] { Arg(ps[0].ParameterType, value) });
             }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+            return true;
+        }
+
+        /// <summary>Calls a message on one script; a method that returns IEnumerator runs as a coroutine.
+        /// False when the script has no such method.</summary>
+        internal static bool Call(MonoBehaviour mb, string name, object value)
+        {
+            if (!Invoke(mb, name, value, out var result)) return false;
             if (result is IEnumerator routine) StartCoroutine(mb, routine, null);
             return true;
         }
@@ -347,13 +348,7 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, string method, object value)
         {
-            var candidates = Methods(owner.GetType(), method);
-            if (candidates.Length == 0) { Debug.LogError("Coroutine '" + method + "' couldn't be started!"); return null; }
-            var m = candidates.FirstOrDefault(c => c.GetParameters().Length == (value == null ? 0 : 1)) ?? candidates[0];
-            var ps = m.GetParameters();
-            object result;
-            try { result = m.Invoke(owner, ps.Length == 0 ? null : new[] { Arg(ps[0].ParameterType, value) }); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
+            if (!Invoke(owner, method, value, out var result)) { Debug.LogError("Coroutine '" + method + "' couldn't be started!"); return null; }
             return result is IEnumerator routine ? StartCoroutine(owner, routine, method) : null;
         }
 
@@ -432,39 +427,36 @@ namespace UnityEngine
 
         static void Visibility()
         {
-            var cameras = Camera.allCameras;
             foreach (var r in components.OfType<Renderer>().ToArray())
             {
                 if (!Live(r) || !r.go.components.Any(c => c is MonoBehaviour && Methods(c.GetType(), "OnBecameVisible").Length > 0)) continue;
-                var center = r.bounds.center;
-                bool seen = r.enabled && cameras.Any(cam =>
-                {
-                    var v = cam.WorldToViewportPoint(center);
-                    return v.z > 0 && v.z < cam.farClipPlane && v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1;
-                });
+                bool seen = r.enabled && OnScreen(r.bounds.center);
                 if (seen == r.isVisible) continue;
                 r.isVisible = seen;
                 r.go.SendMessage(seen ? "OnBecameVisible" : "OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
             }
         }
 
+        /// <summary>Whether a point lies inside the view of an enabled camera.</summary>
+        public static bool OnScreen(Vector3 point) => Camera.allCameras.Any(cam =>
+        {
+            var v = cam.WorldToViewportPoint(point);
+            return v.z > cam.nearClipPlane && v.z < cam.farClipPlane && v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1;
+        });
+
         /// <summary>The object under the mouse: the first collider hit on the layers a camera shows,
         /// trying the enabled cameras from the highest depth down.</summary>
-        public static GameObject ObjectUnderMouse(Vector3 screenPoint, out Camera through)
+        public static GameObject ObjectUnderMouse(Vector3 screenPoint)
         {
             foreach (var cam in Camera.allCameras.OrderByDescending(c => c.depth))
                 if (Physics.Raycast(cam.ScreenPointToRay(screenPoint), out var hit, cam.farClipPlane, cam.cullingMask & ~(1 << 2)))
-                {
-                    through = cam;
                     return hit.collider.gameObject;
-                }
-            through = null;
             return null;
         }
 
         static void MouseEvents()
         {
-            var over = ObjectUnderMouse(Input.mousePosition, out _);
+            var over = ObjectUnderMouse(Input.mousePosition);
             if (over != hovered)
             {
                 if (hovered) Send(hovered, "OnMouseExit");

@@ -81,14 +81,14 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => components.Find(c => type.IsInstanceOfType(c) && !c.destroyed);
         public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
-        public Component[] GetComponents(Type type) => Engine.Typed(type, components.FindAll(c => type.IsInstanceOfType(c) && !c.destroyed));
+        public Component[] GetComponents(Type type) => (Component[])Engine.Typed(type, components.FindAll(c => type.IsInstanceOfType(c) && !c.destroyed));
         public T[] GetComponents<T>() where T : Component => (T[])GetComponents(typeof(T));
 
         public Component[] GetComponentsInChildren(Type type)
         {
             var found = new List<Component>();
             Collect(transform, type, found);
-            return Engine.Typed(type, found);
+            return (Component[])Engine.Typed(type, found);
         }
 
         static void Collect(Transform t, Type type, List<Component> found)
