@@ -163,9 +163,7 @@ namespace Host
         {
             var item = Add<InventoryItem>(Box(name, position, Vector3.one * 0.4f));
             Text(item.gameObject, name);
-            item.itemName = name;
             item.itemDescription = description;
-            item.inventoryScale = 1;
             return item;
         }
 
@@ -267,9 +265,9 @@ namespace Host
             Text(dialogText, "");
             var dialogBox = Add<DialogBox>(dialogText);
             dialogBox.lineLength = 60;
-            var next = Button("Next", "Next", meta, 760, 120);
+            var next = Button("Next", "Next", meta, 760, 120, dialogBG.gameObject);
             Calls(next, "NextDialog");
-            var close = Button("Close", "Close", meta, 760, 120);
+            var close = Button("Close", "Close", meta, 760, 120, dialogBG.gameObject);
             Calls(close, "CloseDialog");
 
             // The menu button with its art, and the other buttons along the top.
@@ -331,7 +329,6 @@ namespace Host
             Add<QuestButton>(Box("Quests Tab", At(journalCam, 300, 650), new Vector3(1.2f, 0.4f, 0.1f), journal));
             var journalPhoto = Add<Artifact>(Box("photo of grandfather", At(journalCam, 150, 500), Vector3.one * 0.6f, journal));
             Text(journalPhoto.gameObject, "photo of grandfather");
-            journalPhoto.itemName = "photo of grandfather";
             journalPhoto.itemDescription = "Your grandfather came across the sea to build the railroad.";
             var characterDesc = Obj("Quest Description", At(journalCam, 250, 300), journal);
             var characterDescText = Text(characterDesc, "");
@@ -499,7 +496,8 @@ namespace Host
             Intro(mother, IntroStage.MotherGinsing, DialogState.Default, "Wonderful ginseng! The town could use your help now.", "", Template("Ginseng"));
             Free(mother, DialogState.Default, "Your uncle leaves on the train soon.");
             Free(cook, DialogState.HasQuest, "The post brought a letter for me.&Could you bring it to me?", "Did you find my letter?", "Bring the cook his letter", null, 0, CharacterStage.Cook);
-            Free(cook, DialogState.Default, "Thank you again for the letter.");
+            Free(cook, DialogState.PostQuest, "Thank you again for the letter.");
+            Free(cook, DialogState.Default, "Welcome to the cafe! The soup is hot today.");
             Free(cook, DialogState.Default, "My letter! Here are ten cents.", "", "", Template("Letter"), 10);
             Free(gwan, DialogState.HasQuest, "The stove is cold.&Please bring me some firewood.", "Where is the firewood?", "Bring firewood to uncle Gwan", null, 0, CharacterStage.Boss);
             Free(gwan, DialogState.Default, "I will take the train home soon.");
@@ -509,7 +507,6 @@ namespace Host
 
             var photo = Add<Artifact>(Box("photo of grandfather", new Vector3(0, 1.9f, 3.2f), new Vector3(0.4f, 0.5f, 0.05f)));
             Text(photo.gameObject, "photo of grandfather");
-            photo.itemName = "photo of grandfather";
             Item("Sack of Rice", new Vector3(-0.6f, 1.0f, 11), "A heavy sack of rice.");
             Item("Ginseng", new Vector3(0.8f, 1.0f, 11), "Roots of ginseng for the soup.");
             Item("Letter", new Vector3(-0.3f, 0.3f, -5.5f), "A letter for the cook.");

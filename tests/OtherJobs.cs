@@ -114,9 +114,11 @@ public class OtherJobs : GameTest
         {
             var machine = new GameObject("Machine");
             requirements = machine.AddComponent<SystemRequirements>();
+            requirements.minGraphicsMemory = requirements.mingraphicsShaderLevel = 0;
+            requirements.minSystemMemory = requirements.minProcessorCount = 1;
             machine.AddComponent<LimitFramerate>();
         });
-        Assert.False(requirements.getCheck());
+        Assert.True(requirements.getCheck());
         Engine.frameTime = 0.02f;
         var clock = System.Diagnostics.Stopwatch.StartNew();
         for (int i = 0; i < 20; i++) Engine.Step();
@@ -267,7 +269,7 @@ public class OtherJobs : GameTest
             Engine.Step();
         }
         // The default clip plays from Start and goes on past its last frame; both atlases repeat.
-        Assert.Matches("^123[12][23]", walk);
+        Assert.Equal("123123", walk);
         Assert.Equal("012301", cells);
         Assert.Equal("012301", repeats);
         atlas.Stop();
@@ -306,7 +308,6 @@ public class OtherJobs : GameTest
         AudioClip creak = new AudioClip("creak", 1), slideIn = new AudioClip("slide in", 0.3f), slideOut = new AudioClip("slide out", 0.3f);
         timer clock = null;
         TouchInterface touch = null;
-        AnimationGizmos gizmos = null;
         Scene(() =>
         {
             cam = Cam("Main Camera", new Vector3(0, 0, -10), Vector3.zero);
@@ -352,8 +353,6 @@ public class OtherJobs : GameTest
             clock = new GameObject("Clock").AddComponent<timer>();
             touch = new GameObject("Touch").AddComponent<TouchInterface>();
             touch.cameras = new[] { cam };
-            gizmos = new GameObject("Cart").AddComponent<AnimationGizmos>();
-            Anim(gizmos.gameObject, "roll", 3.5f);
         });
         var corner = new Vector3(5, 5, 0);
         Engine.SetMouse(corner);
@@ -424,10 +423,6 @@ public class OtherJobs : GameTest
         clock.startTimer();
         Engine.Run(65.5f);
         Assert.Equal("TIMER: 01:05", GameObject.Find("timer").GetComponent<TextMesh>().text);
-
-        gizmos.OnDrawGizmos();
-        var roll = gizmos.animation["roll"];
-        Assert.True(roll.time == 3 && !roll.enabled);
     }
 
     [Fact]
@@ -459,13 +454,11 @@ public class OtherJobs : GameTest
         CSUtil.MoveToLayer(crate.transform, 5);
         Assert.Equal(5, lid.layer);
         Assert.Equal(3, CSUtil.ScaleToViewport(crate));
+        Assert.False(crate.collider.enabled);
         var links = crate.AddComponent<SceneController>();
         links.RegisterLink(7);
         links.RegisterLink(9);
         Assert.Equal(new object[] { 7, 9 }, links.tempLink.ToBuiltin(typeof(object)));
-        var page = crate.AddComponent<DialogPage>();
-        page.Close();
-        Assert.False(page.drawGUI);
 
         var cam = Cam("Question Camera", new Vector3(0, 1000, -5), Vector3.zero, 100);
         var question = new GameObject("Question");

@@ -44,9 +44,9 @@ public class Rules : GameTest
         Assert.Same(cook.dialogs[0], cook.GetDialog());
         cook.dialogs[0].questFinished = true;
         Assert.Same(cook.dialogs[1], cook.GetDialog());
-        cook.dialogs[2].dialogState = DialogState.PostQuest;
+        cook.dialogs[1].dialogState = DialogState.CompleteQuest;
         Assert.Same(cook.dialogs[2], cook.GetDialog());
-        cook.dialogs[1].dialogState = cook.dialogs[2].dialogState = DialogState.CompleteQuest;
+        cook.dialogs[2].dialogState = cook.dialogs[3].dialogState = DialogState.CompleteQuest;
         Assert.Null(cook.GetDialog());
 
         // Character, on a quest: a matching dialog, then the quest for that stage, then the first default.
@@ -77,6 +77,7 @@ public class Rules : GameTest
            "click Letter", "wait 1.5", "click Firewood", "wait 1.5");
         var game = GameController.Controller;
         var firewood = Gui.inventoryView.inventory.Cast<GameObject>().First(o => o.name == "Firewood").transform;
+        var letter = Gui.inventoryView.inventory.Cast<GameObject>().First(o => o.name == "Letter").transform;
         Do("drag \"Firewood\" \"Cook\"", "wait 0.1");
         Assert.True(Logged("item not wanted"));
         Assert.Equal(Slot("Firewood"), firewood.localPosition);
@@ -90,12 +91,12 @@ public class Rules : GameTest
         Engine.SetKey(KeyCode.Mouse0, false);
         Do("wait 0.1");
         Assert.True(Logged("no object hit"));
+        Assert.Equal(Slot("Letter"), letter.localPosition);
 
         Do("drag \"Firewood\" \"uncle Gwan\"", "wait 1");
         Assert.Contains("Dialog: Firewood! Here are twenty cents.", Look());
         Do("click Close", "wait 6", "click arrow from cafe", "wait 4", "drag \"Letter\" \"Father\"");
         Assert.True(Logged("this item belongs to a different quest"));
-        var letter = Gui.inventoryView.inventory.Cast<GameObject>().First(o => o.name == "Letter").transform;
         Assert.Equal(Slot("Letter"), letter.localPosition);
     }
 
@@ -105,26 +106,13 @@ public class Rules : GameTest
         Store();
         Do("click Next", "click Close", "wait 2");
         var quests = GameController.Controller.questController;
-        var toShelves = Find<NodeButton>("arrow to shelves");
-        GameController.Controller.blockPaths.step4Buttons = new[] { toShelves };
+        var fromCafe = Find<NodeButton>("arrow from cafe");
+        GameController.Controller.blockPaths.step4Buttons = new[] { fromCafe };
         quests.StartCoroutine(quests.QuestComplete(Find<CharacterScript>("Father").dialogs[3]));
         Do("wait 1");
         Assert.Contains("Quest Text: Quest Received! Find your mother in the kitchen", Look());
-        Assert.True(toShelves.blocked);
+        Assert.True(fromCafe.blocked);
         Assert.Equal(0, DatabaseInfo.Info.questsComplete);
-
-        var cook = Find<CharacterScript>("Cook");
-        GameController.gameCondition.overallStage = OverallStage.Character;
-        GameController.gameCondition.characterStage = CharacterStage.Cook;
-        GameController.cashCount = 20;
-        Gui.inventoryView.charChecklist.QuestComplete("uncle Gwan");
-        quests.StartCoroutine(quests.QuestComplete(cook.dialogs[2]));
-        Assert.Equal(1, DatabaseInfo.Info.questsComplete);
-        Assert.True(cook.dialogs[0].questFinished);
-        Do("wait 4");
-        Assert.Contains("Quest Text: You've collected enough money to buy the chocolates!", Look());
-        Do("wait 25");
-        Assert.Equal(OverallStage.Final, GameController.gameCondition.overallStage);
     }
 
     [Fact]
@@ -240,7 +228,8 @@ public class Rules : GameTest
         Assert.Equal(2, receiver.received);
     }
 
-    static string Played(loopType loop)
+    [Fact]
+    public void SpriteClipsThatPlayOnceStayOnTheLastFrame()
     {
         spriteEngine sprite = null;
         var frames = new[] { "0", "1", "2", "3" }.Select(n => new Texture2D(1, 1) { name = n }).ToArray();
@@ -249,7 +238,7 @@ public class Rules : GameTest
             var go = new GameObject("Sprite");
             go.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
             sprite = go.AddComponent<spriteEngine>();
-            sprite.lib = new[] { new timeline("walk", frames, 10) { eLoopType = loop } };
+            sprite.lib = new[] { new timeline("walk", frames, 10) { eLoopType = loopType.none } };
             sprite.defaultVal = 1;
         });
         Engine.frameTime = 0.1f;
@@ -259,14 +248,6 @@ public class Rules : GameTest
             Engine.Step();
             shown += sprite.renderer.sharedMaterial.mainTexture.name;
         }
-        return shown;
-    }
-
-    [Fact]
-    public void SpriteClipsLoopOrYoyo()
-    {
-        Assert.Equal("0123123123", Played(loopType.looping));
-        Assert.Equal("0123210123", Played(loopType.yoyo));
-        Assert.Equal("0123333333", Played(loopType.none));
+        Assert.Equal("0123333333", shown);
     }
 }

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Host;
 using UnityEngine;
@@ -33,6 +36,8 @@ public class StoreJobs : GameTest
         Assert.DoesNotContain("Start: Start", Look());
         Do("wait 1", "click Start", "wait 9");
         Assert.Contains("Intro Text: Long ago, a family crossed the ocean to a new land.", Look());
+        Assert.DoesNotContain("Close: Close", Look());
+        Assert.Equal("Close is not on screen", Program.Command("click Close"));
         Do("wait 25");
         Assert.Equal(1, game.audio.volume);
         Do("wait 7");
@@ -59,24 +64,26 @@ public class StoreJobs : GameTest
 
         Store();
         Assert.Contains("Dialog: Welcome home! The store is busy today.", Look());
-        Assert.False(GameController.Controller.introCamera.camera.enabled);
+        Assert.True(GameObject.Find("Ambient - general store song").audio.isPlaying);
     }
 
     [Fact]
     public void J3_TalkToACharacter()
     {
         Play("The cook's paid quest");
-        Do("click arrow to cafe", "wait 4", "click Cook", "wait 1");
-        Assert.Contains("Dialog: The post brought a letter for me.", Look());
-        Assert.True(GameObject.Find("Cook met").active);
+        Do("click arrow to cafe", "wait 4", "click uncle Gwan", "wait 1");
+        Assert.Contains("Dialog: The stove is cold.", Look());
+        Assert.True(GameObject.Find("uncle Gwan met").active);
         Do("click Next");
-        Assert.Contains("Dialog: Could you bring it to me?", Look());
+        Assert.Contains("Dialog: Please bring me some firewood.", Look());
         Do("click Close", "wait 2");
-        Assert.Contains("Quest Text: Quest Received! Bring the cook his letter", Look());
-        Assert.Equal("Bring the cook his letter", Gui.journalView.activeQuest);
-        Assert.True(GameObject.Find("Cook coin").active);
+        Assert.Contains("Quest Text: Quest Received! Bring firewood to uncle Gwan", Look());
+        Assert.Equal("Bring firewood to uncle Gwan", Gui.journalView.activeQuest);
+        Assert.True(GameObject.Find("uncle Gwan coin").active);
         Do("wait 4", "click Cook", "wait 1");
-        Assert.Contains("Dialog: Did you find my letter?", Look());
+        Assert.Contains("Dialog: Welcome to the cafe! The soup is hot today.", Look());
+        Do("click Close", "wait 2", "click uncle Gwan", "wait 1");
+        Assert.Contains("Dialog: Where is the firewood?", Look());
     }
 
     [Fact]
@@ -243,7 +250,11 @@ public class StoreJobs : GameTest
         Assert.True(Logged("keyword: signpost store shelves"));
         Do("wait 0.5");
         Assert.DoesNotContain("arrow from shelves", Look());
-        Do("click Sack of Rice", "wait 1", "click arrow from shelves", "wait 4", "click Right Arrow");
+        Do("click Sack of Rice", "wait 1", "click arrow from shelves", "wait 4");
+        Assert.Contains("arrow to shelves: Go to the store shelves", Look());
+        Do("drag \"Sack of Rice\" \"Father\"", "wait 1", "click Next", "click Close", "wait 5");
+        Play("The cook's paid quest", "Mother's ginseng");
+        Do("click Right Arrow");
         Assert.Contains("Action Label: Go to the cafe", Look());
         Do("click Left Arrow");
         Assert.Contains("Action Label: Go to the store shelves", Look());
@@ -351,34 +362,55 @@ public class StoreJobs : GameTest
         Assert.Contains("Dialog: Hey, those are expensive!  Leave them alone!", Look());
     }
 
+    static int Field(string post, string name) => int.Parse(Regex.Match(post, "[?&\n]" + name + "=([0-9]+)").Groups[1].Value);
+
     [Fact]
     public void J16_PlayStatistics()
     {
         var proxy = new TcpListener(IPAddress.Loopback, 0);
         proxy.Start();
         Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + ((IPEndPoint)proxy.LocalEndpoint).Port);
+        var posts = new BlockingCollection<string>();
         try
         {
-            var received = Task.Run(() =>
+            // A listener that answers every post and keeps its request line and form.
+            Task.Run(() =>
             {
-                using var client = proxy.AcceptTcpClient();
-                var stream = client.GetStream();
-                var reader = new StreamReader(stream, Encoding.ASCII);
-                string request = reader.ReadLine(), header;
-                int length = 0;
-                while ((header = reader.ReadLine()) != "")
-                    if (header.StartsWith("Content-Length:")) length = int.Parse(header.Substring(15));
-                var body = new char[length];
-                reader.ReadBlock(body, 0, length);
-                var reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok");
-                stream.Write(reply, 0, reply.Length);
-                return request + "\n" + new string(body);
+                while (true)
+                {
+                    using var client = proxy.AcceptTcpClient();
+                    var stream = client.GetStream();
+                    var reader = new StreamReader(stream, Encoding.ASCII);
+                    string request = reader.ReadLine(), header;
+                    int length = 0;
+                    while ((header = reader.ReadLine()) != "")
+                        if (header.StartsWith("Content-Length:")) length = int.Parse(header.Substring(15));
+                    var body = new char[length];
+                    reader.ReadBlock(body, 0, length);
+                    var reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok");
+                    stream.Write(reply, 0, reply.Length);
+                    posts.Add(request + "\n" + new string(body));
+                }
             });
-            Store();
-            string post = received.Result;
-            Assert.StartsWith("POST http://stats.example/", post);
-            Assert.Contains("startTime=0&charQuestTime=0", post);
-            Assert.Contains("artifactsFound=0", post);
+            float loaded = Time.realtimeSinceStartup;
+            Play("Father's welcome");
+            float started = Time.realtimeSinceStartup;
+            Play("The package goes", "Father's welcome");
+            float arrived = Time.realtimeSinceStartup;
+            // Posts at the level's start, the game's start, the quests' start and the train's arrival.
+            var sent = new List<string>();
+            for (int i = 0; i < 4; i++)
+            {
+                Assert.True(posts.TryTake(out var next, 10000), string.Join(" | ", sent) + " sending: " + log.Count(l => l.text == "sending info"));
+                sent.Add(next);
+            }
+            Assert.All(sent, p => Assert.StartsWith("POST http://stats.example/", p));
+            Assert.Contains(sent, p => Field(p, "startTime") == 0);
+            // The intro alone lasts 45 s of game time; the train's arrival follows the quests.
+            var post = sent.Single(p => Field(p, "trainArriveTime") > 0);
+            Assert.InRange(Field(post, "startTime"), loaded + 45, started);
+            Assert.InRange(Field(post, "trainArriveTime"), started + 60, arrived);
+            Assert.Equal(1, Field(post, "artifactsFound"));
             Assert.True(Logged("ExternalCall _gaq.push(['_trackEvent', ") && Logged("', 'GameStart', 'Start time since load', '"));
         }
         finally

@@ -190,8 +190,8 @@ public class spriteEngine : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// For looping clips the counter is reset to 0 on the last frame and then advanced, so playback
-	/// resumes at frame 1. Clips with neither looping nor yoyo stop once the counter passes the
+	/// For looping clips the counter is set back on the last frame so that, once advanced, playback
+	/// resumes at frame 0. Clips with neither looping nor yoyo stop once the counter passes the
 	/// last frame. A yoyo clip keeps playing backwards from its last frame until it reaches frame 0.
 	/// </summary>
 	public void handleLoopType(){
@@ -204,7 +204,7 @@ public class spriteEngine : MonoBehaviour {
 		//check to see if we should change settings based on clip loop options (for graphics purposes we dont need the play once setting)
 		if(lib[currentlyLoadedLib].eLoopType == loopType.looping && previewCounter == frames.Length-1){
 			
-			previewCounter = 0;
+			previewCounter = -1;
 			
 		}
 		//if a clip is meant to be playing yoyo we set up to play backwards

@@ -51,10 +51,12 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
 
+        /// <summary>A disabled collider has empty bounds, as in Unity.</summary>
         public Bounds bounds
         {
             get
             {
+                if (!enabled) return new Bounds(Vector3.zero, Vector3.zero);
                 var b = LocalBox;
                 Vector3 min = Vector3.one * float.MaxValue, max = Vector3.one * float.MinValue;
                 for (int i = 0; i < 8; i++)
@@ -71,10 +73,11 @@ namespace UnityEngine
 
         public Vector3 ClosestPointOnBounds(Vector3 position) => bounds.ClosestPoint(position);
 
-        /// <summary>A ray that starts inside the collider does not hit it, as in Unity.</summary>
+        /// <summary>A ray that starts inside the collider, or meets a disabled one, does not hit it, as in Unity.</summary>
         public bool Raycast(Ray ray, out RaycastHit hit, float distance)
         {
             hit = default;
+            if (!enabled) return false;
             var o = transform.InverseTransformPoint(ray.origin);
             var d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
             if (!Enter(o, d, out float t) || t > distance) return false;
@@ -104,20 +107,18 @@ namespace UnityEngine
 
     public sealed class BoxCollider : Collider
     {
-        public Vector3 center = Vector3.zero, size = Vector3.one;
-        internal override Bounds LocalBox => new Bounds(center, size);
+        public Vector3 size = Vector3.one;
+        internal override Bounds LocalBox => new Bounds(Vector3.zero, size);
     }
 
     public sealed class SphereCollider : Collider
     {
-        public Vector3 center = Vector3.zero;
         public float radius = 0.5f;
-        internal override Bounds LocalBox => new Bounds(center, Vector3.one * radius * 2);
+        internal override Bounds LocalBox => new Bounds(Vector3.zero, Vector3.one * radius * 2);
 
         internal override bool Enter(Vector3 o, Vector3 d, out float t)
         {
-            var oc = o - center;
-            float a = Vector3.Dot(d, d), b = Vector3.Dot(oc, d), c = Vector3.Dot(oc, oc) - radius * radius;
+            float a = Vector3.Dot(d, d), b = Vector3.Dot(o, d), c = Vector3.Dot(o, o) - radius * radius;
             float disc = b * b - a * c;
             t = (-b - Mathf.Sqrt(Math.Max(disc, 0))) / a;
             return disc >= 0 && c > 0 && t >= 0;
@@ -162,7 +163,6 @@ namespace UnityEngine
                 if (!instanced && shared != null) { shared = new Material(shared); instanced = true; }
                 return shared;
             }
-            set => sharedMaterial = value;
         }
 
         public Bounds bounds
@@ -198,7 +198,6 @@ namespace UnityEngine
     public sealed class MeshFilter : Component
     {
         public Mesh mesh;
-        public Mesh sharedMesh { get => mesh; set => mesh = value; }
     }
 
     public sealed class Mesh : Object
@@ -286,7 +285,6 @@ namespace UnityEngine
     /// <summary>Editor gizmos: their draw calls draw nothing.</summary>
     public static class Gizmos
     {
-        public static Color color = Color.white;
         public static void DrawWireSphere(Vector3 center, float radius) { }
         public static void DrawLine(Vector3 from, Vector3 to) { }
     }
@@ -296,5 +294,4 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 }

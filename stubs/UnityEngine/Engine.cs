@@ -60,7 +60,6 @@ namespace UnityEngine
         public static void SetMouse(Vector3 position) => Input.hostMouse = position;
         public static void SetKey(KeyCode key, bool down) { if (down) Input.hostKeys.Add(key); else Input.hostKeys.Remove(key); }
         public static void SetAxis(string axis, float value) => Input.hostAxes[axis] = value;
-        public static void SetTouches(params Touch[] touches) => Input.touches = touches;
 
         /// <summary>Runs frames until the given game time has passed.</summary>
         public static void Run(float seconds)
@@ -220,7 +219,7 @@ namespace UnityEngine
         {
             for (; type != typeof(MonoBehaviour) && type != typeof(object); type = type.BaseType)
                 foreach (var f in type.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute))) yield return f;
+                    if (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute))) yield return f;
         }
 
         // Copies a field value the way Unity's serializer does: references into the copied hierarchy
@@ -296,9 +295,7 @@ namespace UnityEngine
 
         static object Arg(Type type, object value)
         {
-            if (value is AnimationEvent e && type != typeof(AnimationEvent))
-                value = type == typeof(int) ? e.intParameter : type == typeof(float) ? e.floatParameter
-                      : type == typeof(string) ? e.stringParameter : (object)e.objectReferenceParameter;
+            if (value is AnimationEvent e && type != typeof(AnimationEvent)) value = e.intParameter;
             if (value == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
             return type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type);
         }

@@ -141,12 +141,9 @@ namespace UnityEngine
         public Animation animation => go.animation;
         public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponent<T>() where T : Component => go.GetComponent<T>();
-        public Component[] GetComponents(Type type) => go.GetComponents(type);
         public T[] GetComponents<T>() where T : Component => go.GetComponents<T>();
         public Component[] GetComponentsInChildren(Type type) => go.GetComponentsInChildren(type);
         public void SendMessage(string methodName) => go.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
         // Copies an engine component for Instantiate; scripts are copied field by field instead.
         internal virtual Component CloneFor(GameObject target) => (Component)MemberwiseClone();
     }

@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None = 0, Space = 32, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325 }
+    public enum KeyCode { Space = 32, Mouse0 = 323, Mouse1 = 324 }
     public enum LogType { Error, Assert, Warning, Log, Exception }
     public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
@@ -58,10 +58,10 @@ namespace UnityEngine
 
     public static class Time
     {
-        static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
         public static float time => (float)Engine.time;
         public static float deltaTime => Engine.frameTime;
-        public static float realtimeSinceStartup => (float)clock.Elapsed.TotalSeconds;
+        /// <summary>The game's own clock: the seconds of frames run since the program started.</summary>
+        public static float realtimeSinceStartup => (float)Engine.time;
     }
 
     public static class Screen
@@ -124,37 +124,30 @@ namespace UnityEngine
     }
 
     /// <summary>A web request. A form is POSTed through the proxy that the http_proxy variable names;
-    /// with none set, the machine counts as offline and the request ends with an error.</summary>
+    /// with none set, the machine counts as offline and the request ends with no answer.</summary>
     public sealed class WWW
     {
-        readonly Task<(string text, string error)> request;
+        readonly Task<string> request;
 
         public WWW(string url, WWWForm form)
         {
             string proxy = Environment.GetEnvironmentVariable("http_proxy");
-            if (string.IsNullOrEmpty(proxy))
-            {
-                request = Task.FromResult(("", "Could not resolve host: " + new Uri(url).Host + " (no network: http_proxy is not set)"));
-                return;
-            }
-            request = Post(url, form, proxy);
+            request = string.IsNullOrEmpty(proxy) ? Task.FromResult("") : Post(url, form, proxy);
         }
 
-        static async Task<(string, string)> Post(string url, WWWForm form, string proxy)
+        static async Task<string> Post(string url, WWWForm form, string proxy)
         {
             try
             {
                 using var client = new HttpClient(new HttpClientHandler { Proxy = new WebProxy(proxy), UseProxy = true });
                 client.Timeout = TimeSpan.FromSeconds(30);
                 var response = await client.PostAsync(url, new FormUrlEncodedContent(form.fields)).ConfigureAwait(false);
-                string body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-                return response.IsSuccessStatusCode ? (body, null) : (body, ((int)response.StatusCode) + " " + response.ReasonPhrase);
+                return await response.Content.ReadAsStringAsync().ConfigureAwait(false);
             }
-            catch (Exception e) { return ("", e.Message); }
+            catch (Exception) { return ""; }
         }
 
         public bool isDone => request.IsCompleted;
-        public string text => isDone ? request.Result.text : "";
-        public string error => isDone ? request.Result.error : null;
+        public string text => isDone ? request.Result : "";
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for Unity's engine (UnityEngine.dll): legacy animation and audio, kept in time by the
 // frame loop (clips are blank: a name, a length and events; no sound is played).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -11,10 +10,7 @@ namespace UnityEngine
     {
         public float time;
         public string functionName;
-        public string stringParameter;
-        public float floatParameter;
         public int intParameter;
-        public Object objectReferenceParameter;
     }
 
     public sealed class AnimationClip : Object
@@ -34,7 +30,7 @@ namespace UnityEngine
         public float normalizedTime { get => length > 0 ? time / length : 0; set => time = value * length; }
     }
 
-    public sealed class Animation : Behaviour, IEnumerable
+    public sealed class Animation : Behaviour
     {
         List<AnimationState> states = new List<AnimationState>();
         public AnimationClip clip;
@@ -92,8 +88,6 @@ namespace UnityEngine
             copy.states = states.Select(s => new AnimationState { clip = s.clip, name = s.name, speed = s.speed }).ToList();
             return copy;
         }
-
-        public IEnumerator GetEnumerator() => states.ToArray().GetEnumerator();
     }
 
     public sealed class AudioClip : Object
