@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -86,6 +87,10 @@ public abstract class GameTest : IDisposable
     }
 
     protected static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+
+    /// <summary>The inventory bar's copy of the named item, or null.</summary>
+    protected static GameObject Inventory(string name) =>
+        GUIController.Controller.inventoryView.inventory.Cast<GameObject>().FirstOrDefault(o => o.name == name);
 
     protected bool Logged(string text) => log.Exists(l => l.text.Contains(text));
 }

@@ -67,7 +67,7 @@ public class Rules : GameTest
     }
 
     static Vector3 Slot(string name) =>
-        Gui.inventoryView.inventory.Cast<GameObject>().First(o => o.name == name).GetComponent<InventoryItem>().GetInventoryPos();
+        Inventory(name).GetComponent<InventoryItem>().GetInventoryPos();
 
     [Fact]
     public void TradesThatAreRefusedReturnTheItem()
@@ -76,8 +76,8 @@ public class Rules : GameTest
         Do("click arrow to cafe", "wait 4", "click Cook", "wait 1", "click Next", "click Close", "wait 5",
            "click Letter", "wait 1.5", "click Firewood", "wait 1.5");
         var game = GameController.Controller;
-        var firewood = Gui.inventoryView.inventory.Cast<GameObject>().First(o => o.name == "Firewood").transform;
-        var letter = Gui.inventoryView.inventory.Cast<GameObject>().First(o => o.name == "Letter").transform;
+        var firewood = Inventory("Firewood").transform;
+        var letter = Inventory("Letter").transform;
         Do("drag \"Firewood\" \"Cook\"", "wait 0.1");
         Assert.True(Logged("item not wanted"));
         Assert.Equal(Slot("Firewood"), firewood.localPosition);

@@ -17,8 +17,6 @@ public class StoreJobs : GameTest
 {
     static GUIController Gui => GUIController.Controller;
 
-    static GameObject Inventory(string name) => Gui.inventoryView.inventory.Cast<GameObject>().FirstOrDefault(o => o.name == name);
-
     /// <summary>Father's welcome closed; the photo is the next step.</summary>
     static void Welcomed()
     {
@@ -401,7 +399,7 @@ public class StoreJobs : GameTest
             var sent = new List<string>();
             for (int i = 0; i < 4; i++)
             {
-                Assert.True(posts.TryTake(out var next, 10000), string.Join(" | ", sent) + " sending: " + log.Count(l => l.text == "sending info"));
+                Assert.True(posts.TryTake(out var next, 10000));
                 sent.Add(next);
             }
             Assert.All(sent, p => Assert.StartsWith("POST http://stats.example/", p));

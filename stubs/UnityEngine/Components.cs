@@ -135,7 +135,7 @@ namespace UnityEngine
             bool any = false;
             foreach (var c in Engine.components.OfType<Collider>())
             {
-                if (!c.enabled || c.destroyed || (layerMask & 1 << c.gameObject.layer) == 0 || !c.gameObject.activeInHierarchy) continue;
+                if (c.destroyed || (layerMask & 1 << c.gameObject.layer) == 0 || !c.gameObject.activeInHierarchy) continue;
                 if (c.Raycast(ray, out var h, distance) && (!any || h.distance < hitInfo.distance)) { hitInfo = h; any = true; }
             }
             return any;
