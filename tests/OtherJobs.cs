@@ -183,12 +183,20 @@ public class OtherJobs : GameTest
         Assert.True(Vector3.Distance(target, look.dofTarget.position) < 0.2f);
         Assert.True(Vector3.Dot(look.transform.forward, (target - look.transform.position).normalized) > 0.9999f);
         Assert.Equal(0.13f, focusCam.GetComponent<DepthOfField>().focalSize, 4);
+        // Facing empty space keeps the last focus.
+        focusCam.transform.eulerAngles = new Vector3(0, 180, 0);
+        Engine.Step();
+        Assert.Equal(0.13f, focusCam.GetComponent<DepthOfField>().focalSize, 4);
         Engine.SetKey(KeyCode.Space, true);
         Engine.Step();
         Engine.SetKey(KeyCode.Space, false);
         Engine.Run(1);
         Assert.InRange(fade.alpha, 0.3f, 0.7f);
-        Engine.Run(1.5f);
+        // A key pressed during the fade starts no second one.
+        Engine.SetKey(KeyCode.Space, true);
+        Engine.Step();
+        Engine.SetKey(KeyCode.Space, false);
+        Engine.Run(2.5f);
         Assert.True(look.camera.depth == 0 && focusCam.depth == 1 && Logged("yo done"));
 
         Camera cam = null;

@@ -241,6 +241,17 @@ public class StoreJobs : GameTest
         Play("The rice from the shelves");
         var camera = Camera.main.transform;
         Assert.DoesNotContain("arrow to cafe", Look());
+        // Leaving a node within a third of a second of entering it leaves its arrows hidden.
+        var counter = camera.position;
+        camera.position = counter + Vector3.forward * 3;
+        Engine.Step();
+        camera.position = counter;
+        Engine.Step();
+        camera.position = counter + Vector3.forward * 3;
+        Do("wait 0.5");
+        Assert.DoesNotContain("arrow to shelves", Look());
+        camera.position = counter;
+        Do("wait 0.5");
         Do("click arrow to shelves", "wait 1");
         Assert.InRange(camera.position.z, 0.5f, 7.5f);
         Do("click Skip Path", "wait 1.2");
@@ -409,7 +420,7 @@ public class StoreJobs : GameTest
             Assert.InRange(Field(post, "startTime"), loaded + 45, started);
             Assert.InRange(Field(post, "trainArriveTime"), started + 60, arrived);
             Assert.Equal(1, Field(post, "artifactsFound"));
-            Assert.True(Logged("ExternalCall _gaq.push(['_trackEvent', ") && Logged("', 'GameStart', 'Start time since load', '"));
+            Assert.True(Logged("ExternalEval _gaq.push(['_trackEvent', ") && Logged("', 'GameStart', 'Start time since load', '"));
         }
         finally
         {

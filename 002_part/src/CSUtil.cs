@@ -82,7 +82,7 @@ public class CSUtil : MonoBehaviour
 	public static object Deserialize( string path, Type returnType )
 	{
 		XmlSerializer mySerializer = new XmlSerializer(returnType);
-		Stream myFileStream = new FileStream(path, FileMode.Open);
+		using Stream myFileStream = new FileStream(path, FileMode.Open);
 		XmlReaderSettings settings = new XmlReaderSettings();
 		// With no resolver, external DTDs and entities are not fetched while reading.
 		settings.XmlResolver = null;

@@ -64,7 +64,7 @@ public class CameraController : MonoBehaviour
 
 	public void FocusView(Transform t)
 	{
-		((FollowPathMouseLookModifier)((Component)activePath).GetComponent(typeof(FollowPathMouseLookModifier))).SetModifierValue(Quaternion.LookRotation(t.eulerAngles, ((Component)Camera.main).transform.eulerAngles).eulerAngles);
+		((FollowPathMouseLookModifier)((Component)activePath).GetComponent(typeof(FollowPathMouseLookModifier))).SetModifierValue(Quaternion.LookRotation(t.position - ((Component)Camera.main).transform.position).eulerAngles);
 	}
 
 	public void PlayNewPath(FollowPath givenPath, Direction dir, Vector3 pathFocus)

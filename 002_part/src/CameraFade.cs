@@ -50,6 +50,7 @@ public class CameraFade : MonoBehaviour
 		SwapCameraDepth(toCam, fromCam);
 		toCam.targetTexture = null;
         renderTex.Release();
+		Destroy(renderTex);
 		inTransition = false;
 	}
 	

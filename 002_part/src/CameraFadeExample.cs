@@ -11,8 +11,8 @@ public class CameraFadeExample : MonoBehaviour
 		
 	public virtual void Update ()
 	{
-		if (Input.anyKeyDown){
-			// Every key press starts a new fade, even if one is already running.
+		if (Input.anyKeyDown && !(cameraFade && cameraFade.inTransition)){
+			// A key press starts a new fade unless one is already running.
 			StartCoroutine(thing());
 		}
 	}

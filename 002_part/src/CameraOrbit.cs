@@ -71,8 +71,9 @@ public class CameraOrbit : MonoBehaviour
 			userInput.z = userInput.z - Input.GetAxis("Mouse ScrollWheel") * zoomSpeed;
 			userInput.z = Mathf.Clamp(userInput.z, minZoom, maxZoom);
 		}
-		// Reads orbitTarget before the null check below, so a missing target throws here.
-		zoomSpeed = Vector3.Distance(orbitTarget.transform.position, transform.position);
+		// A missing target keeps the last zoom speed.
+		if (orbitTarget)
+			zoomSpeed = Vector3.Distance(orbitTarget.transform.position, transform.position);
 		// The lerp factor grows with distance and can go above 1, which makes it snap.
 		distance = Mathf.Lerp(distance, userInput.z, Time.deltaTime * zoomSpeed * 2);
 		if (!(mouseDown)){
@@ -131,8 +132,8 @@ public class CameraOrbit : MonoBehaviour
 	}
 	
 	public virtual void ResumeOrbit (){
-		// timeCounter is not read anywhere in this class.
-		timeCounter = autoRotateDelay;
+		// The auto-rotate delay counts as already waited.
+		mouseUpCounter = autoRotateDelay;
 	}
 	
 	public virtual void Main ()

@@ -13,7 +13,9 @@ public class DOF_Raycast : MonoBehaviour
 	public virtual void LateUpdate ()
 	{
 		// When nothing is hit, the target does not move and the last hit distance is reused.
-		if (Physics.Raycast(transform.position, transform.forward, out rayHit)){
+		RaycastHit hit;
+		if (Physics.Raycast(transform.position, transform.forward, out hit)){
+			rayHit = hit;
 			dofTarget.position = rayHit.point;
 		}
 		// Focal size is proportional to the hit distance; 100 units gives 0.13.

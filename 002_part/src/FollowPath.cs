@@ -162,9 +162,9 @@ public class FollowPath : MonoBehaviour
 	public void SkipToEnd()
 	{
 		if (playingTrack)
-			playModeTimer = animationLength - 1;
+			playModeTimer = Mathf.Max(playModeTimer, animationLength - 1);
 		else if (playingTrackReverse)
-			playModeTimer = 1;
+			playModeTimer = Mathf.Min(playModeTimer, 1);
 	}
 
 	public void SetNormalizedPathTime(float time)

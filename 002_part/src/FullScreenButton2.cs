@@ -30,7 +30,7 @@ public class FullScreenButton2 : MonoBehaviour
 		Color mainColor = this.renderer.material.color;
 		mainColor.a = 0.25f;
 		this.renderer.material.color = mainColor;
-		this.renderer.material.mainTexture = this.fullScreenOff;
+		this.renderer.material.mainTexture = Screen.fullScreen ? this.fullScreenOn : this.fullScreenOff;
 	}
 
 	public virtual void OnMouseDown()

@@ -7,7 +7,8 @@ public class FullscreenButton : MonoBehaviour {
 	public GameObject checkBox, hoverObject;
 	
 	public virtual void Start () {
-		checkBox.active = false;
+		fullScreenState = Screen.fullScreen;
+		checkBox.active = fullScreenState;
 		hoverObject.active = false;
 	}
 	
@@ -22,9 +23,8 @@ public class FullscreenButton : MonoBehaviour {
 	}
 	
 	public virtual void OnMouseDown() {
-		fullScreenState = !fullScreenState;
-		// Flips the local flag, not Screen.fullScreen. If the screen mode changes elsewhere, the
-		// two can disagree.
+		// Flips the real screen mode, so the flag follows it even if it changed elsewhere.
+		fullScreenState = !Screen.fullScreen;
 		Screen.fullScreen = fullScreenState;
 		UpdateCheck();
 	}

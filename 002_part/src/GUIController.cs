@@ -212,9 +212,6 @@ public class GUIController : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator OpenInspection(InventoryItem item, bool openedFromMenu, bool newItem)
 	{
-		// Reset first so an alert left over from an earlier item is not replayed when this one
-		// closes.
-		this.menuAlertOnCloseInspection = false;
 		print("checkUUIState");
 		if (this.uiState == UIState.InspectingItem)
 		{
@@ -222,6 +219,9 @@ public class GUIController : MonoBehaviour
 		}
 		else
 		{
+			// Reset first so an alert left over from an earlier item is not replayed when this one
+			// closes; a rejected request keeps the open item's alert.
+			this.menuAlertOnCloseInspection = false;
 			this.uiState = UIState.InspectingItem;
 			this.tutorialView.StartCoroutine_Auto(this.tutorialView.HideTut());
 			if (newItem)
@@ -309,12 +309,11 @@ public class GUIController : MonoBehaviour
 
 	public virtual IEnumerator CloseDialog()
 	{
-		// A null result means the conversation continues, so none of the closing steps run and
-		// highlighting stays suspended.
+		// A null result means the conversation continues, so none of the closing steps run.
 		CloseDialogInfo closeDialogHelper = this.dialogView.CloseDialogClicked();
-		this.suspendHighlight = true;
 		if (closeDialogHelper != null)
 		{
+			this.suspendHighlight = true;
 			GUIController.Controller.CheckTutorial(closeDialogHelper.tutCheckText);
 			CameraController.Controller.DialogClosed();
 			// Highlighting stays suspended until both slide animations end, so hovering cannot

@@ -10,7 +10,7 @@ public class GoogleAnalytics : MonoBehaviour
 		// Values are concatenated straight into a JavaScript array literal, so a quote in any
 		// argument breaks the call. This only does anything in a web player page that defines
 		// _gaq.
-		Application.ExternalCall("_gaq.push", "['_trackEvent', '" + category + "', '"+action+"', '"+label+"', '"+val+"']");
+		Application.ExternalEval("_gaq.push(['_trackEvent', '" + category + "', '"+action+"', '"+label+"', '"+val+"'])");
 	}
 	
 	public void Main ()

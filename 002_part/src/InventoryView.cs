@@ -153,10 +153,11 @@ public class InventoryView : MonoBehaviour {
 		for (int count = 0; count < inventory.Count; count++) {
 			print(inventory[count]);
 			// Matching is by name, so every copy with the same name is removed. Removing at an
-			// index shifts the next entry into that index, and the loop then steps past it.
+			// index shifts the next entry into that index, so the loop looks at that index again.
 			if (((UnityEngine.Object)inventory[count]).name == item.name) {
 				Destroy((UnityEngine.Object)inventory[count]);	
 				inventory.RemoveAt(count);
+				count--;
 			}			
 		}
 		

@@ -133,7 +133,7 @@ public class MessageListener : MonoBehaviour
 	{
 		foreach (Type e in enums)
 		{
-			if (RuntimeServices.EqualityOperator(e, val))
+			if (RuntimeServices.EqualityOperator(e, val.GetType()))
 			print("found it");
 		}
 	}

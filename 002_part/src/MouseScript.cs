@@ -57,11 +57,10 @@ public class MouseScript : MonoBehaviour
 					if ((bool)(Application.loadedLevelName == "__loadpage"))
 					{
 						// On the load page, a held click never switches the cursor to Look.
-						return;
 					}
 					// Look applies only when the intro camera is idle, spin mode is off and no
 					// dialog is open.
-					if ((bool)(!GameController.Controller.introCamera.animation.isPlaying && (bool)!this.spinMode && (bool)!GUIController.Controller.GetDialogIsOpen()))
+					else if ((bool)(!GameController.Controller.introCamera.animation.isPlaying && (bool)!this.spinMode && (bool)!GUIController.Controller.GetDialogIsOpen()))
 					{
 						this.cursorState = CursorState.Look;
 					}
@@ -157,15 +156,13 @@ public class MouseScript : MonoBehaviour
 	public virtual void ActivateSpinMode()
 	{
 		this.spinMode = (bool)true;
-		// The returned texture is discarded; the visible cursor changes only on the next state
-		// change in Update.
-		this.GetCursor();
+		this.renderer.material.mainTexture = this.GetCursor();
 	}
 
 	public virtual void DeactivateSpinMode()
 	{
 		this.spinMode = (bool)false;
-		this.GetCursor();
+		this.renderer.material.mainTexture = this.GetCursor();
 	}
 
 	public virtual void UseNormalMouse()
@@ -176,8 +173,8 @@ public class MouseScript : MonoBehaviour
 
 	public virtual void UseCustomMouse()
 	{
-		// Shows the system cursor while the custom renderer is also enabled.
-		Screen.showCursor = (bool)true;
+		// Hides the system cursor again, as Start does, while the custom renderer is enabled.
+		Screen.showCursor = (bool)false;
 		this.renderer.enabled = (bool)true;
 	}
 

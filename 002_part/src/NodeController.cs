@@ -48,6 +48,7 @@ public class NodeController : MonoBehaviour {
 	/// Any collider leaving hides labels and buttons, not only the camera's.
 	/// </summary>
 	public void OnTriggerExit () {
+        StopAllCoroutines();
         SetNodeLabelState(false);
         GUIController.Controller.NodeControllerExited();
         foreach(NodeButton nb in nodeButtons)

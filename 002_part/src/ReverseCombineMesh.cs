@@ -12,7 +12,7 @@ public class ReverseCombineMesh : MonoBehaviour
 	/// </summary>
 	public void GetRenderers ()
 	{
-		renderers = GetComponentsInChildren(typeof(MeshRenderer)) as MeshRenderer[];
+		renderers = GetComponentsInChildren<MeshRenderer>();
 	}
 	
 	public void Reverse ()

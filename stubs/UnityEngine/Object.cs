@@ -143,6 +143,7 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component => go.GetComponent<T>();
         public T[] GetComponents<T>() where T : Component => go.GetComponents<T>();
         public Component[] GetComponentsInChildren(Type type) => go.GetComponentsInChildren(type);
+        public T[] GetComponentsInChildren<T>() where T : Component => (T[])go.GetComponentsInChildren(typeof(T));
         public void SendMessage(string methodName) => go.SendMessage(methodName);
         // Copies an engine component for Instantiate; scripts are copied field by field instead.
         internal virtual Component CloneFor(GameObject target) => (Component)MemberwiseClone();

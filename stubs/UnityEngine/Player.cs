@@ -91,9 +91,8 @@ namespace UnityEngine
         public static void Quit() => Engine.quitRequested = true;
         public static float GetStreamProgressForLevel(int levelIndex) => Engine.streamProgress;
 
-        /// <summary>There is no web page around this player, so the call is written to the log.</summary>
-        public static void ExternalCall(string functionName, params object[] args) =>
-            Debug.Log("ExternalCall " + functionName + "(" + string.Join(", ", args) + ")");
+        /// <summary>There is no web page around this player, so the script is written to the log.</summary>
+        public static void ExternalEval(string script) => Debug.Log("ExternalEval " + script);
 
         public static void RegisterLogCallback(LogCallback handler)
         {
