@@ -8,7 +8,7 @@ public class FullscreenButton : MonoBehaviour {
 	
 	public virtual void Start () {
 		fullScreenState = Screen.fullScreen;
-		checkBox.active = fullScreenState;
+		UpdateCheck();
 		hoverObject.active = false;
 	}
 	
