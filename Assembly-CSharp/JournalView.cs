@@ -51,15 +51,15 @@ public class JournalView : MonoBehaviour
          blackArtifacts[index].name = artifacts[index].name;
          ((Artifact)artifacts[index].GetComponent(typeof(Artifact))).collected = true;
          Component[] components = blackArtifacts[index].GetComponentsInChildren(typeof(Renderer));
-         for (int num = 0; num < components.Length; num++)
-            components[num].renderer.sharedMaterial = blackArtifactsMaterial;
+         for (int i = 0; i < components.Length; i++)
+            components[i].renderer.sharedMaterial = blackArtifactsMaterial;
          artifacts[index].SetActiveRecursively(false);
       }
    }
 
-   public virtual void NewQuest(string qs)
+   public virtual void NewQuest(string quest)
    {
-      activeQuest = qs;
+      activeQuest = quest;
       StartCoroutine(ChangeCharacterDesc(activeQuest));
    }
 
@@ -74,36 +74,36 @@ public class JournalView : MonoBehaviour
       characterDesc.gameObject.active = false;
    }
 
-   public virtual GameObject GetJournalArtifact(string n)
+   public virtual GameObject GetJournalArtifact(string artifactName)
    {
-      for (int num = 0; num < artifacts.Length; num++)
+      for (int index = 0; index < artifacts.Length; index++)
       {
-         if (!artifacts[num])
+         if (!artifacts[index])
          {
             continue;
          }
-         if (artifacts[num].name == n)
+         if (artifacts[index].name == artifactName)
          {
-            return artifacts[num];
+            return artifacts[index];
          }
       }
       return null;
    }
 
-   public virtual void UncoverArtifact(Artifact a)
+   public virtual void UncoverArtifact(Artifact artifact)
    {
-      for (int num = 0; num < artifacts.Length; num++)
+      for (int index = 0; index < artifacts.Length; index++)
       {
-         if (!artifacts[num])
+         if (!artifacts[index])
          {
             continue;
          }
          // Matching is by name. Every slot with that name is revealed and its black copy
          // destroyed.
-         if (a.name == ((Artifact)artifacts[num].GetComponent(typeof(Artifact))).name)
+         if (artifact.name == ((Artifact)artifacts[index].GetComponent(typeof(Artifact))).name)
          {
-            Destroy(blackArtifacts[num]);
-            artifacts[num].SetActiveRecursively(true);
+            Destroy(blackArtifacts[index]);
+            artifacts[index].SetActiveRecursively(true);
          }
       }
    }
