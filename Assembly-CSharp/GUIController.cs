@@ -76,14 +76,14 @@ public class GUIController : MonoBehaviour
 		{
 			return;
 		}
-		string a = null;
-		CursorState b = default(CursorState);
+		string labelText = null;
+		CursorState cursor = default(CursorState);
 		if (action == ActionItem.arrow)
 		{
-			b = CursorState.Button;
+			cursor = CursorState.Button;
 			if (this.metaGUIView.GetActiveNodeButton())
 			{
-				a = this.metaGUIView.GetActiveNodeButton().nodeDescription;
+				labelText = this.metaGUIView.GetActiveNodeButton().nodeDescription;
 				print(this.metaGUIView.GetActiveNodeButton().nodeDescription);
 			}
 			else
@@ -94,40 +94,40 @@ public class GUIController : MonoBehaviour
 		}
 		if (action == ActionItem.collectable)
 		{
-			b = CursorState.CollectableOpen;
-			a = RuntimeServices.op_Addition("Pick up ", detail);
+			cursor = CursorState.CollectableOpen;
+			labelText = RuntimeServices.op_Addition("Pick up ", detail);
 		}
 		if (action == ActionItem.inventory)
 		{
-			b = CursorState.CollectableOpen;
-			a = RuntimeServices.op_Addition("Examine ", detail);
+			cursor = CursorState.CollectableOpen;
+			labelText = RuntimeServices.op_Addition("Examine ", detail);
 		}
 		if (action == ActionItem.character)
 		{
-			b = CursorState.Character;
+			cursor = CursorState.Character;
 			if (this.inventoryView.GetDraggingItem())
 			{
 				print(RuntimeServices.op_Addition("dragging item: ", this.inventoryView.GetDraggingItem()));
-				a = RuntimeServices.op_Addition("Give to ", detail);
+				labelText = RuntimeServices.op_Addition("Give to ", detail);
 			}
 			else
 			{
-				a = RuntimeServices.op_Addition("Talk to ", detail);
+				labelText = RuntimeServices.op_Addition("Talk to ", detail);
 			}
 		}
 		if (action == ActionItem.artifact)
 		{
-			b = CursorState.Artifact;
+			cursor = CursorState.Artifact;
 			// Objects below y = -10 are treated as the journal copies; a world artifact reads
 			// "Unknown Artifact" until it is collected, while journal copies always show
 			// "Examine".
 			if (!((!(@object.transform.position.y < -10)) ? (((Artifact)@object.GetComponent(typeof(Artifact))).collected ? false : true) : false))
 			{
-				a = RuntimeServices.op_Addition("Examine ", detail);
+				labelText = RuntimeServices.op_Addition("Examine ", detail);
 			}
 			else
 			{
-				a = "Unknown Artifact";
+				labelText = "Unknown Artifact";
 			}
 		}
 		// With the journal open, only journal objects (y at or below -10) get hints, so scene
@@ -141,34 +141,34 @@ public class GUIController : MonoBehaviour
 			if (action == ActionItem.artifact)
 			{
 				print(@object.name);
-				this.journalView.artifactMouseOverMessage.text = a;
+				this.journalView.artifactMouseOverMessage.text = labelText;
 				((GUIObject)((Component)this.journalView.artifactMouseOverMessage).GetComponent(typeof(GUIObject))).StartCoroutine_Auto(((GUIObject)((Component)this.journalView.artifactMouseOverMessage).GetComponent(typeof(GUIObject))).OnScreen());
 			}
 			if (action == ActionItem.inventory)
 			{
-				this.journalView.inventoryMouseOverMessage.text = a;
+				this.journalView.inventoryMouseOverMessage.text = labelText;
 				((GUIObject)((Component)this.journalView.inventoryMouseOverMessage).GetComponent(typeof(GUIObject))).StartCoroutine_Auto(((GUIObject)((Component)this.journalView.inventoryMouseOverMessage).GetComponent(typeof(GUIObject))).OnScreen());
 			}
-			if (b == CursorState.Look)
+			if (cursor == CursorState.Look)
 			{
-				b = CursorState.Normal;
+				cursor = CursorState.Normal;
 			}
-			this.mouseCursor.cursorState = b;
+			this.mouseCursor.cursorState = cursor;
 		}
 		else if (this.uiState == UIState.Dialog)
 		{
 			// During a conversation only dialog buttons change the cursor; the world hover label
 			// is never shown.
-			if (b == CursorState.Button)
+			if (cursor == CursorState.Button)
 			{
-				this.mouseCursor.cursorState = b;
+				this.mouseCursor.cursorState = cursor;
 			}
 		}
 		else
 		{
-			this.actionLabel.ShowDialog(a, false);
+			this.actionLabel.ShowDialog(labelText, false);
 			this.actionTextGUIObject.StartCoroutine_Auto(this.actionTextGUIObject.OnScreen());
-			this.mouseCursor.cursorState = b;
+			this.mouseCursor.cursorState = cursor;
 		}
 	}
 
@@ -352,10 +352,10 @@ public class GUIController : MonoBehaviour
 		}
 	}
 
-	public virtual void ShowTutorial(int num)
+	public virtual void ShowTutorial(int index)
 	{
 		// Started by name so it can later be stopped by the same name.
-		this.tutorialView.StartCoroutine("ShowTut", num);
+		this.tutorialView.StartCoroutine("ShowTut", index);
 	}
 
 	public virtual void CheckTutorial(string sample)
