@@ -142,12 +142,12 @@ public class GUIController : MonoBehaviour
 			{
 				print(@object.name);
 				this.journalView.artifactMouseOverMessage.text = labelText;
-				((GUIObject)((Component)this.journalView.artifactMouseOverMessage).GetComponent(typeof(GUIObject))).StartCoroutine_Auto(((GUIObject)((Component)this.journalView.artifactMouseOverMessage).GetComponent(typeof(GUIObject))).OnScreen());
+				((GUIObject)this.journalView.artifactMouseOverMessage.GetComponent(typeof(GUIObject))).StartCoroutine_Auto(((GUIObject)this.journalView.artifactMouseOverMessage.GetComponent(typeof(GUIObject))).OnScreen());
 			}
 			if (action == ActionItem.inventory)
 			{
 				this.journalView.inventoryMouseOverMessage.text = labelText;
-				((GUIObject)((Component)this.journalView.inventoryMouseOverMessage).GetComponent(typeof(GUIObject))).StartCoroutine_Auto(((GUIObject)((Component)this.journalView.inventoryMouseOverMessage).GetComponent(typeof(GUIObject))).OnScreen());
+				((GUIObject)this.journalView.inventoryMouseOverMessage.GetComponent(typeof(GUIObject))).StartCoroutine_Auto(((GUIObject)this.journalView.inventoryMouseOverMessage.GetComponent(typeof(GUIObject))).OnScreen());
 			}
 			if (cursor == CursorState.Look)
 			{
@@ -175,8 +175,8 @@ public class GUIController : MonoBehaviour
 	public virtual void HideActionLabel()
 	{
 		this.actionTextGUIObject.StartCoroutine_Auto(this.actionTextGUIObject.OffScreen());
-		((GUIObject)((Component)this.journalView.inventoryMouseOverMessage).GetComponent(typeof(GUIObject))).StartCoroutine_Auto(((GUIObject)((Component)this.journalView.inventoryMouseOverMessage).GetComponent(typeof(GUIObject))).OffScreen());
-		((GUIObject)((Component)this.journalView.artifactMouseOverMessage).GetComponent(typeof(GUIObject))).StartCoroutine_Auto(((GUIObject)((Component)this.journalView.artifactMouseOverMessage).GetComponent(typeof(GUIObject))).OffScreen());
+		((GUIObject)this.journalView.inventoryMouseOverMessage.GetComponent(typeof(GUIObject))).StartCoroutine_Auto(((GUIObject)this.journalView.inventoryMouseOverMessage.GetComponent(typeof(GUIObject))).OffScreen());
+		((GUIObject)this.journalView.artifactMouseOverMessage.GetComponent(typeof(GUIObject))).StartCoroutine_Auto(((GUIObject)this.journalView.artifactMouseOverMessage.GetComponent(typeof(GUIObject))).OffScreen());
 		this.mouseCursor.cursorState = CursorState.Normal;
 	}
 
@@ -215,7 +215,7 @@ public class GUIController : MonoBehaviour
 		print("checkUUIState");
 		if (this.uiState == UIState.InspectingItem)
 		{
-			Debug.LogWarning(RuntimeServices.op_Addition("Rejecting open item: item already being inspected : ", ((UnityEngine.Object)item).name));
+			Debug.LogWarning(RuntimeServices.op_Addition("Rejecting open item: item already being inspected : ", item.name));
 		}
 		else
 		{
@@ -232,15 +232,15 @@ public class GUIController : MonoBehaviour
 				yield return new WaitForSeconds(0.5f);
 				// Moves the new item to layer 0 after the message so it renders in the normal view
 				// while zoomed.
-				CSUtil.MoveToLayer(((Component)item).gameObject.transform, 0);
+				CSUtil.MoveToLayer(item.gameObject.transform, 0);
 			}
 			this.reOpenMenu = openedFromMenu;
 			// An artifact picked up in the world is shown through its journal copy, looked up by
 			// the same name, so the zoom always uses the journal instance.
-			if (RuntimeServices.EqualityOperator(((object)item).GetType(), typeof(Artifact)) && !openedFromMenu)
+			if (RuntimeServices.EqualityOperator(item.GetType(), typeof(Artifact)) && !openedFromMenu)
 			{
 				InventoryItem journalArtifact = null;
-				journalArtifact = (Artifact)this.journalView.GetJournalArtifact(((UnityEngine.Object)item).name).GetComponent(typeof(Artifact));
+				journalArtifact = (Artifact)this.journalView.GetJournalArtifact(item.name).GetComponent(typeof(Artifact));
 				this.inventoryView.StartCoroutine_Auto(this.inventoryView.ZoomItem(journalArtifact));
 			}
 			else
@@ -256,7 +256,7 @@ public class GUIController : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator CloseInspection()
 	{
-		this.CheckTutorial(((UnityEngine.Object)((Component)this.inventoryView.inspectedItem).gameObject).name);
+		this.CheckTutorial(this.inventoryView.inspectedItem.gameObject.name);
 		this.inventoryView.CloseItem();
 		this.inventoryView.inspectionBG.StartCoroutine_Auto(this.inventoryView.inspectionBG.OffScreen());
 		this.uiState = UIState.FreeLook;
@@ -372,7 +372,7 @@ public class GUIController : MonoBehaviour
 
 	public virtual void OpenCharacterDialog(CharacterScript character)
 	{
-		this.inventoryView.charChecklist.FoundCharacter(((UnityEngine.Object)((Component)character).gameObject).name);
+		this.inventoryView.charChecklist.FoundCharacter(character.gameObject.name);
 		this.dialogView.InitiateDialog(character);
 	}
 
@@ -426,7 +426,7 @@ public class GUIController : MonoBehaviour
 
 	public virtual void OpenHelp()
 	{
-		((Component)this.inventoryView.helpScreen).gameObject.active = true;
+		this.inventoryView.helpScreen.gameObject.active = true;
 		this.inventoryView.helpScreen.StartCoroutine_Auto(this.inventoryView.helpScreen.OnScreen());
 	}
 
@@ -437,7 +437,7 @@ public class GUIController : MonoBehaviour
 	public virtual IEnumerator CloseHelp()
 	{
 		yield return this.inventoryView.helpScreen.StartCoroutine_Auto(this.inventoryView.helpScreen.OffScreen());
-		((Component)this.inventoryView.helpScreen).gameObject.active = false;
+		this.inventoryView.helpScreen.gameObject.active = false;
 	}
 
 	public virtual bool GetDialogIsOpen()
