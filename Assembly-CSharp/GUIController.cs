@@ -239,8 +239,7 @@ public class GUIController : MonoBehaviour
 			// the same name, so the zoom always uses the journal instance.
 			if (RuntimeServices.EqualityOperator(item.GetType(), typeof(Artifact)) && !openedFromMenu)
 			{
-				InventoryItem journalArtifact = null;
-				journalArtifact = (Artifact)this.journalView.GetJournalArtifact(item.name).GetComponent(typeof(Artifact));
+				InventoryItem journalArtifact = (Artifact)this.journalView.GetJournalArtifact(item.name).GetComponent(typeof(Artifact));
 				this.inventoryView.StartCoroutine_Auto(this.inventoryView.ZoomItem(journalArtifact));
 			}
 			else
