@@ -51,14 +51,14 @@ public class MetaGUIView : MonoBehaviour
     /// Does nothing if the quest is already the active one. The 0.5 second delay comes before the
     /// text changes; the message then stays on screen for 3 seconds.
     /// </summary>
-    public virtual IEnumerator NewQuest(string str)
+    public virtual IEnumerator NewQuest(string quest)
     {
-        if (str == GUIController.Controller.journalView.activeQuest)
+        if (quest == GUIController.Controller.journalView.activeQuest)
         {
             yield break;
         }
         yield return new WaitForSeconds(0.5f);
-        questText.text = CSUtil.Wrap("Quest Received!\n" + str, questTextLineLength);
+        questText.text = CSUtil.Wrap("Quest Received!\n" + quest, questTextLineLength);
         questTextGUIObject.StartCoroutine_Auto(questTextGUIObject.OnScreen());
         // Plays only when a clip is assigned; unlike CompleteQuestMessage, this does not check
         // GameController.muted.
@@ -67,7 +67,7 @@ public class MetaGUIView : MonoBehaviour
             audio.clip = questRecievedSound;
             audio.Play();
         }
-        GUIController.Controller.journalView.NewQuest(str);
+        GUIController.Controller.journalView.NewQuest(quest);
         yield return new WaitForSeconds(3);
         questTextGUIObject.StartCoroutine_Auto(questTextGUIObject.OffScreen());
     }
