@@ -21,9 +21,8 @@ public class OpenMenu : MonoBehaviour
     public virtual void Start()
     {
         SetOpenState(false);
-        int alpha = 0;
         Color color = openAlert.renderer.material.color;
-        color.a = alpha;
+        color.a = 0;
         openAlert.renderer.material.color = color;
     }
 
