@@ -25,12 +25,12 @@ public class MouseScript : MonoBehaviour
 
 	public MouseScript()
 	{
-		this.mouseOffset = new Vector2((float)0, (float)0);
+		this.mouseOffset = new Vector2(0, 0);
 	}
 
 	public virtual void Start()
 	{
-		Screen.showCursor = (bool)false;
+		Screen.showCursor = false;
 		this.cursorState = CursorState.Normal;
 		this.renderer.material.mainTexture = this.GetCursor();
 	}
@@ -43,24 +43,24 @@ public class MouseScript : MonoBehaviour
 		{
 			return;
 		}
-		if ((bool)Input.GetKey(KeyCode.Mouse0))
+		if (Input.GetKey(KeyCode.Mouse0))
 		{
 			// Holding the button closes an open collectable cursor.
-			if ((bool)(this.cursorState == CursorState.CollectableOpen))
+			if (this.cursorState == CursorState.CollectableOpen)
 			{
 				this.cursorState = CursorState.CollectableClose;
 			}
 			else
 			{
-				if ((bool)(this.cursorState == CursorState.Normal))
+				if (this.cursorState == CursorState.Normal)
 				{
-					if ((bool)(Application.loadedLevelName == "__loadpage"))
+					if (Application.loadedLevelName == "__loadpage")
 					{
 						// On the load page, a held click never switches the cursor to Look.
 					}
 					// Look applies only when the intro camera is idle, spin mode is off and no
 					// dialog is open.
-					else if ((bool)(!GameController.Controller.introCamera.animation.isPlaying && (bool)!this.spinMode && (bool)!GUIController.Controller.GetDialogIsOpen()))
+					else if (!GameController.Controller.introCamera.animation.isPlaying && !this.spinMode && !GUIController.Controller.GetDialogIsOpen())
 					{
 						this.cursorState = CursorState.Look;
 					}
@@ -69,16 +69,16 @@ public class MouseScript : MonoBehaviour
 		}
 		else
 		{
-			if ((bool)Input.GetKeyUp(KeyCode.Mouse0))
+			if (Input.GetKeyUp(KeyCode.Mouse0))
 			{
-				if ((bool)(this.cursorState == CursorState.Look))
+				if (this.cursorState == CursorState.Look)
 				{
 					this.cursorState = CursorState.Normal;
 				}
 			}
 		}
 		// The texture is swapped only when the state changes, not on every frame.
-		if ((bool)(this.cursorState != this.prevState))
+		if (this.cursorState != this.prevState)
 		{
 			this.renderer.material.mainTexture = this.GetCursor();
 		}
@@ -92,38 +92,38 @@ public class MouseScript : MonoBehaviour
 	{
 		this.mousePos = Input.mousePosition;
 		// Places the cursor 2 units in front of the camera, so it sits near the near plane.
-		this.mousePos.z = (float)2;
+		this.mousePos.z = 2;
 		this.mouseObject.position = this.cam.ScreenToWorldPoint(this.mousePos);
 	}
 
 	public virtual Texture2D GetCursor()
 	{
-		if ((int)this.cursorState == (int)CursorState.Normal)
+		if (this.cursorState == CursorState.Normal)
 		{
 			// The Normal state shows the spin texture while spin mode is active.
-			return (Texture2D)((!this.spinMode) ? this.normalCursor : this.spin);
+			return (!this.spinMode) ? this.normalCursor : this.spin;
 		}
-		if ((bool)(this.cursorState == CursorState.Artifact))
+		if (this.cursorState == CursorState.Artifact)
 		{
 			return this.artifact;
 		}
-		if ((bool)(this.cursorState == CursorState.CollectableOpen))
+		if (this.cursorState == CursorState.CollectableOpen)
 		{
 			return this.collectableOpen;
 		}
-		if ((bool)(this.cursorState == CursorState.CollectableClose))
+		if (this.cursorState == CursorState.CollectableClose)
 		{
 			return this.collectableClose;
 		}
-		if ((bool)(this.cursorState == CursorState.Look))
+		if (this.cursorState == CursorState.Look)
 		{
 			return this.look;
 		}
-		if ((bool)(this.cursorState == CursorState.Button))
+		if (this.cursorState == CursorState.Button)
 		{
 			return this.button;
 		}
-		if ((bool)(this.cursorState == CursorState.Character))
+		if (this.cursorState == CursorState.Character)
 		{
 			return this.talk;
 		}
@@ -155,27 +155,27 @@ public class MouseScript : MonoBehaviour
 
 	public virtual void ActivateSpinMode()
 	{
-		this.spinMode = (bool)true;
+		this.spinMode = true;
 		this.renderer.material.mainTexture = this.GetCursor();
 	}
 
 	public virtual void DeactivateSpinMode()
 	{
-		this.spinMode = (bool)false;
+		this.spinMode = false;
 		this.renderer.material.mainTexture = this.GetCursor();
 	}
 
 	public virtual void UseNormalMouse()
 	{
-		Screen.showCursor = (bool)true;
-		this.renderer.enabled = (bool)false;
+		Screen.showCursor = true;
+		this.renderer.enabled = false;
 	}
 
 	public virtual void UseCustomMouse()
 	{
 		// Hides the system cursor again, as Start does, while the custom renderer is enabled.
-		Screen.showCursor = (bool)false;
-		this.renderer.enabled = (bool)true;
+		Screen.showCursor = false;
+		this.renderer.enabled = true;
 	}
 
 	public virtual void Main()
