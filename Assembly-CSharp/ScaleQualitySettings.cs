@@ -31,7 +31,7 @@ public class ScaleQualitySettings : MonoBehaviour
 	public virtual void Start()
 	{
 		// CheckFPS runs every updateInterval seconds, starting immediately.
-		this.InvokeRepeating("CheckFPS", (float)0, this.updateInterval);
+		this.InvokeRepeating("CheckFPS", 0, this.updateInterval);
 	}
 
 	public virtual void Update()
@@ -46,16 +46,16 @@ public class ScaleQualitySettings : MonoBehaviour
 	{
 		// Divides by 1 rather than by updateInterval, so the value is frames per second only at
 		// the default interval of 1.
-		this.fps = (float)this.frames / 1F;
+		this.fps = this.frames / 1F;
 		this.frames = 0;
-		if ((bool)(this.fps < 10))
+		if (this.fps < 10)
 		{
 			checked
 			{
 				this.lowFPSCounts++;
 			}
 		}
-		if ((bool)(this.fps > 20))
+		if (this.fps > 20)
 		{
 			checked
 			{
@@ -64,7 +64,7 @@ public class ScaleQualitySettings : MonoBehaviour
 		}
 		// Fires on the 6th out-of-band sample with the default of 5, since the test is strictly
 		// greater.
-		if ((bool)(this.lowFPSCounts > this.FPSCountsBeforeChanging))
+		if (this.lowFPSCounts > this.FPSCountsBeforeChanging)
 		{
 			// SendMessage requires a receiver for DecreaseQuality on this GameObject, or Unity
 			// logs an error.
@@ -78,7 +78,7 @@ public class ScaleQualitySettings : MonoBehaviour
 		}
 		else
 		{
-			if ((bool)(this.highFPSCounts > this.FPSCountsBeforeChanging))
+			if (this.highFPSCounts > this.FPSCountsBeforeChanging)
 			{
 				this.gameObject.SendMessage("IncreaseQuality");
 				this.lowFPSCounts = 0;
@@ -90,7 +90,7 @@ public class ScaleQualitySettings : MonoBehaviour
 			}
 		}
 		// After two or more net decreases, the custom cursor is switched off to save rendering.
-		if ((bool)(this.detailStep < checked(0 - 1)))
+		if (this.detailStep < -1)
 		{
 			GUIController.Controller.mouseCursor.UseNormalMouse();
 		}
