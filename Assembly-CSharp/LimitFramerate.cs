@@ -20,8 +20,8 @@ public class LimitFramerate : MonoBehaviour
 	{
 		// Positive overflow means the frame finished early; at 30 FPS the budget is about 0.033
 		// seconds.
-		this.overflow = 1F / (float)this.goalFPS - Time.deltaTime;
-		if ((bool)((float)0 < this.overflow))
+		this.overflow = 1F / this.goalFPS - Time.deltaTime;
+		if (0 < this.overflow)
 		{
 			checked
 			{
@@ -38,7 +38,7 @@ public class LimitFramerate : MonoBehaviour
 		}
 		// Clamped between 0 and one frame's budget in ms (33.3 at 30 FPS), so a negative counter
 		// never sleeps.
-		Thread.Sleep((int)Mathf.Clamp((float)this.millisecondsToWait, (float)0F, 1F / (float)this.goalFPS * 1000F));
+		Thread.Sleep((int)Mathf.Clamp(this.millisecondsToWait, 0F, 1F / this.goalFPS * 1000F));
 	}
 
 	public virtual void Main()
