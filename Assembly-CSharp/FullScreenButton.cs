@@ -10,7 +10,6 @@ public class FullScreenButton : MonoBehaviour
 	public IEnumerator OnMouseDown()
 	{
 		// The color is dimmed to 0.784 on press; the toggle happens 0.2 seconds later.
-		bool val = true;
 		Color color = renderer.material.color;
 		color.r = 0.784f;
 		renderer.material.color = color;
@@ -28,7 +27,7 @@ public class FullScreenButton : MonoBehaviour
 			Screen.fullScreen = !Screen.fullScreen;
 			fullScreenState = true;
 		}
-		else if (fullScreenState == val)
+		else if (fullScreenState)
 		{
 			yield return new WaitForSeconds(0.2f);
 			Screen.fullScreen = !Screen.fullScreen;
