@@ -22,7 +22,7 @@ public class NavButton : MonoBehaviour
 		// The hit is checked against the meta GUI camera within 100 units, not the player camera.
 		if (CSUtil.ColliderMouseCheck(collider, 100, GUIController.Controller.metaGUIView.camera))
 		{
-			MessageController.Controller.Send(EventListener.OnNavButtonDown, this as MonoBehaviour);
+			MessageController.Controller.Send(EventListener.OnNavButtonDown, this);
 		}
 	}
 	
