@@ -60,7 +60,7 @@ public class CSUtil : MonoBehaviour
 		}
 		string retString = string.Empty;
 		for (int i = 0; i < wstr.length; i++){
-			retString += ((((string) wstr[i])) + "\n");
+			retString += (string) wstr[i] + "\n";
 		}
 		return retString;
 	}
@@ -95,13 +95,13 @@ public class CSUtil : MonoBehaviour
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		RaycastHit hit = new RaycastHit();
 		// Only this collider is tested; anything in front of it does not block the hit.
-		return ((c.Raycast(ray, out hit, distance) ? 1 : 0)) != 0;
+		return c.Raycast(ray, out hit, distance);
 	}
 	
 	public static bool ColliderMouseCheck ( Collider c, float distance, Camera cam ){
 		Ray ray = cam.ScreenPointToRay(Input.mousePosition);
 		RaycastHit hit = new RaycastHit();
-		return ((c.Raycast(ray, out hit, distance) ? 1 : 0)) != 0;
+		return c.Raycast(ray, out hit, distance);
 	}
 	
 	public static float ScaleToViewport ( GameObject item ){
