@@ -108,22 +108,20 @@ public class CSUtil : MonoBehaviour
 		// Bounds are read with the collider enabled, then the previous enabled state is restored.
 		bool cachedValue = item.collider.enabled;
 		item.collider.enabled = true;
-		Vector3 itemScreenSize = item.collider.bounds.size;
+		Vector3 boundsSize = item.collider.bounds.size;
 		item.collider.enabled = cachedValue;
 		// Returns the largest world-space extent of the bounds, not a screen or viewport size.
-		float largestArea = 0;
-		if (itemScreenSize.x > largestArea){
-			 largestArea = itemScreenSize.x;
+		float largestExtent = 0;
+		if (boundsSize.x > largestExtent){
+			 largestExtent = boundsSize.x;
 		}
-		if (itemScreenSize.y > largestArea){
-			 largestArea = itemScreenSize.y;
+		if (boundsSize.y > largestExtent){
+			 largestExtent = boundsSize.y;
 		}
-		if (itemScreenSize.z > largestArea){
-			 largestArea = itemScreenSize.z;
+		if (boundsSize.z > largestExtent){
+			 largestExtent = boundsSize.z;
 		}
-		float vpScale;
-		vpScale = largestArea;
-		return vpScale;
+		return largestExtent;
 	}
 	
 	public static void MoveToLayer ( Transform root,  int layer  ){
