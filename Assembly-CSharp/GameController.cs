@@ -71,8 +71,8 @@ public class GameController : MonoBehaviour
 			// hidden, leaving its collider active.
 			for(int i= 0; i < FindObjectsOfType(typeof(NodeButton)).Length; i++)
 			{
-				Component x = (Component) FindObjectsOfType(typeof(NodeButton))[i];
-				x.renderer.enabled = false;
+				Component nodeButton = (Component) FindObjectsOfType(typeof(NodeButton))[i];
+				nodeButton.renderer.enabled = false;
 			}
 		}
 		
