@@ -60,7 +60,7 @@ public class CSUtil : MonoBehaviour
 		}
 		string retString = string.Empty;
 		for (int i = 0; i < wstr.length; i++){
-			retString += ((((string) wstr[i])) + "\n");
+			retString += (string) wstr[i] + "\n";
 		}
 		return retString;
 	}
@@ -95,35 +95,33 @@ public class CSUtil : MonoBehaviour
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		RaycastHit hit = new RaycastHit();
 		// Only this collider is tested; anything in front of it does not block the hit.
-		return ((c.Raycast(ray, out hit, distance) ? 1 : 0)) != 0;
+		return c.Raycast(ray, out hit, distance);
 	}
 	
 	public static bool ColliderMouseCheck ( Collider c, float distance, Camera cam ){
 		Ray ray = cam.ScreenPointToRay(Input.mousePosition);
 		RaycastHit hit = new RaycastHit();
-		return ((c.Raycast(ray, out hit, distance) ? 1 : 0)) != 0;
+		return c.Raycast(ray, out hit, distance);
 	}
 	
 	public static float ScaleToViewport ( GameObject item ){
 		// Bounds are read with the collider enabled, then the previous enabled state is restored.
 		bool cachedValue = item.collider.enabled;
 		item.collider.enabled = true;
-		Vector3 itemScreenSize = item.collider.bounds.size;
+		Vector3 boundsSize = item.collider.bounds.size;
 		item.collider.enabled = cachedValue;
 		// Returns the largest world-space extent of the bounds, not a screen or viewport size.
-		float largestArea = 0;
-		if (itemScreenSize.x > largestArea){
-			 largestArea = itemScreenSize.x;
+		float largestExtent = 0;
+		if (boundsSize.x > largestExtent){
+			 largestExtent = boundsSize.x;
 		}
-		if (itemScreenSize.y > largestArea){
-			 largestArea = itemScreenSize.y;
+		if (boundsSize.y > largestExtent){
+			 largestExtent = boundsSize.y;
 		}
-		if (itemScreenSize.z > largestArea){
-			 largestArea = itemScreenSize.z;
+		if (boundsSize.z > largestExtent){
+			 largestExtent = boundsSize.z;
 		}
-		float vpScale;
-		vpScale = largestArea;
-		return vpScale;
+		return largestExtent;
 	}
 	
 	public static void MoveToLayer ( Transform root,  int layer  ){
