@@ -40,16 +40,15 @@ public class FullScreenButton2 : MonoBehaviour
 
 	public virtual IEnumerator OnMouseUp()
 	{
-		bool truetruetrue = true;
 		// mouseListen blocks repeat clicks while the 0.2 second wait below is still pending.
 		if (this.mouseListen)
 		{
 			this.mouseListen = false;
-			if ((bool)!Screen.fullScreen)
+			if (!Screen.fullScreen)
 			{
 				// The fullscreen switch happens only after this 0.2 second delay.
-				yield return new WaitForSeconds((float)0.2F);
-				Screen.fullScreen = (bool)!Screen.fullScreen;
+				yield return new WaitForSeconds(0.2F);
+				Screen.fullScreen = !Screen.fullScreen;
 				this.renderer.material.mainTexture = this.fullScreenOn;
 				Color mainColor = this.renderer.material.color;
 				mainColor.a = 0.25f;
@@ -57,10 +56,10 @@ public class FullScreenButton2 : MonoBehaviour
 			}
 			else
 			{
-				if ((bool)(Screen.fullScreen == truetruetrue))
+				if (Screen.fullScreen)
 				{
-					yield return new WaitForSeconds((float)0.2F);
-					Screen.fullScreen = (bool)!Screen.fullScreen;
+					yield return new WaitForSeconds(0.2F);
+					Screen.fullScreen = !Screen.fullScreen;
 					this.renderer.material.mainTexture = this.fullScreenOff;
 					Color mainColor = this.renderer.material.color;
 					mainColor.a = 0.25f;
@@ -68,7 +67,7 @@ public class FullScreenButton2 : MonoBehaviour
 				}
 			}
 			this.mouseListen = true;
-			if (this.scaleOnHover == truetruetrue)
+			if (this.scaleOnHover)
 			{
 				// Restores the scale in case the hover enlargement was still applied when the
 				// click ended.
@@ -79,8 +78,7 @@ public class FullScreenButton2 : MonoBehaviour
 
 	public virtual void OnMouseOver()
 	{
-		bool truetruetrue = true;
-		if (this.scaleOnHover == truetruetrue)
+		if (this.scaleOnHover)
 		{
 			// Scaling multiplies the stored Start scale, so repeated hovers never compound the
 			// size.
@@ -93,8 +91,7 @@ public class FullScreenButton2 : MonoBehaviour
 
 	public virtual void OnMouseExit()
 	{
-		bool truetruetrue = true;
-		if (this.scaleOnHover == truetruetrue)
+		if (this.scaleOnHover)
 		{
 			this.transform.localScale = this.currentScale;
 		}
