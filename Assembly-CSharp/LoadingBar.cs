@@ -22,17 +22,16 @@ public class LoadingBar : MonoBehaviour
 	{
 		// Progress runs from 0 to 1, so it can drive the bar's x scale directly.
 		this.percentLoaded = Application.GetStreamProgressForLevel(1);
-		float val = this.percentLoaded;
 		Vector3 loadingBarParentScale = this.loadingBarParent.transform.localScale;
-		loadingBarParentScale.x = val;
+		loadingBarParentScale.x = this.percentLoaded;
 		this.loadingBarParent.transform.localScale = loadingBarParentScale;
 		// The prompt appears only at exactly 1, when the level is fully streamed.
-		if ((bool)(this.percentLoaded == (float)1))
+		if (this.percentLoaded == 1)
 		{
-			this.loadingBarFrame.active = (bool)false;
-			this.loadingBarParent.SetActiveRecursively((bool)false);
-			this.loadingText.active = (bool)false;
-			this.clickToContinueText.active = (bool)true;
+			this.loadingBarFrame.active = false;
+			this.loadingBarParent.SetActiveRecursively(false);
+			this.loadingText.active = false;
+			this.clickToContinueText.active = true;
 		}
 	}
 

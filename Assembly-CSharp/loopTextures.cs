@@ -42,7 +42,7 @@ public class loopTextures : MonoBehaviour
 			this.counter++;
 		}
 		// Wraps to 0 at the end of the array; an empty array throws on the access below.
-		if ((bool)(this.counter == this.textures.Length))
+		if (this.counter == this.textures.Length)
 		{
 			this.counter = 0;
 		}
