@@ -80,8 +80,7 @@ public class FollowPath : MonoBehaviour
 		{
 			// The speed curve remaps normalized time to path progress, so easing changes pace
 			// without changing duration.
-			float val = speed.Evaluate(pathTime);
-			targetObject.transform.position = iTween.PointOnPath(path, val);
+			targetObject.transform.position = iTween.PointOnPath(path, speed.Evaluate(pathTime));
 		}
 	}
 
@@ -247,12 +246,11 @@ public class FollowPath : MonoBehaviour
 
 	public void SetRenderersToFalse()
 	{
-		bool val = true;
 		// Path markers are hidden at play time; each point must have a renderer.
-		foreach (Transform transform in path)
+		foreach (Transform point in path)
 		{
-			if (transform.renderer.enabled == val)
-				transform.renderer.enabled = false;
+			if (point.renderer.enabled)
+				point.renderer.enabled = false;
 		}
 		if (renderer)
 			renderer.enabled = false;

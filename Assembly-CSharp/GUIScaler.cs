@@ -33,7 +33,6 @@ public class GUIScaler : MonoBehaviour
 
 	public void Placement()
 	{
-		bool val = true;
 		if (gameObject.name == "Logo")
 			print(objSize.x);
 		// Half the object's on-screen size, in pixels, from its bounds extents.
@@ -63,7 +62,7 @@ public class GUIScaler : MonoBehaviour
 			if (anchorPoint == AnchorPoint.bottomRight)
 				screenPos = new Vector3(Screen.width - xPos * objSize.x, yPos * objSize.y, 20 - zOffset);
 		}
-		if (useMarg == val)
+		if (useMarg)
 		{
 			if (anchorPoint == AnchorPoint.topLeft)
 				screenPos = new Vector3(marg.x + objSize.x, Screen.height - marg.y - objSize.y, 20 - zOffset);
