@@ -28,7 +28,7 @@ public class CameraController : MonoBehaviour
 
 	public CameraController()
 	{
-		characterOffsetFromCenter = new Vector3((float)0, (float)30, (float)0);
+		characterOffsetFromCenter = new Vector3(0, 30, 0);
 	}
 
 	public void Awake()
@@ -50,7 +50,7 @@ public class CameraController : MonoBehaviour
 	public void ToDefaultPath()
 	{
 		activePath = defaultPath;
-		activePath.UpdatePathTime((float)1);
+		activePath.UpdatePathTime(1);
 		SuspendMouseLook(true);
 	}
 
@@ -64,7 +64,7 @@ public class CameraController : MonoBehaviour
 
 	public void FocusView(Transform t)
 	{
-		((FollowPathMouseLookModifier)((Component)activePath).GetComponent(typeof(FollowPathMouseLookModifier))).SetModifierValue(Quaternion.LookRotation(t.position - ((Component)Camera.main).transform.position).eulerAngles);
+		((FollowPathMouseLookModifier)activePath.GetComponent(typeof(FollowPathMouseLookModifier))).SetModifierValue(Quaternion.LookRotation(t.position - Camera.main.transform.position).eulerAngles);
 	}
 
 	public void PlayNewPath(FollowPath givenPath, Direction dir, Vector3 pathFocus)
@@ -72,24 +72,24 @@ public class CameraController : MonoBehaviour
 		pathDir = dir;
 		// Read the mouse-look factor from the outgoing path before it is replaced, so the view
 		// carries over to the new path.
-		Vector3 vector = ((FollowPathMouseLookModifier)((Component)activePath).GetComponent(typeof(FollowPathMouseLookModifier))).MouseLookFactor();
+		Vector3 vector = ((FollowPathMouseLookModifier)activePath.GetComponent(typeof(FollowPathMouseLookModifier))).MouseLookFactor();
 		// A path that is still playing blocks the new one; pathDir has already been updated
 		// regardless.
 		if (activePath.GetPlayingTrack())
 		{
-			Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Path play cancelled.  Path ", ((UnityEngine.Object)givenPath).name), " is already playing"));
+			Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Path play cancelled.  Path ", givenPath.name), " is already playing"));
 			return;
 		}
 		activePath = givenPath;
-		((FollowPathMouseLookModifier)((Component)activePath).GetComponent(typeof(FollowPathMouseLookModifier))).SetModifierValue(vector);
+		((FollowPathMouseLookModifier)activePath.GetComponent(typeof(FollowPathMouseLookModifier))).SetModifierValue(vector);
 		if (dir == Direction.Forward)
 		{
-			activePath.SetNormalizedPathTime((float)0);
+			activePath.SetNormalizedPathTime(0);
 			activePath.PlayPath(pathFocus);
 		}
 		else
 		{
-			activePath.SetNormalizedPathTime((float)1);
+			activePath.SetNormalizedPathTime(1);
 			activePath.PlayPathReverse(pathFocus);
 		}
 		GUIController.Controller.metaGUIView.ShowSkip();
@@ -100,8 +100,8 @@ public class CameraController : MonoBehaviour
 		SuspendMouseLook(true);
 		// The height is half the renderer's vertical extent (itself half the bounds height), so
 		// the aim sits a quarter of the bounds height above the target position.
-		Vector3 vector = target.position + new Vector3((float)0, ((Component)target).renderer.bounds.extents.y, (float)0) / (float)2;
-		((MonoBehaviour)this).StartCoroutine_Auto(LookAtPoint(vector));
+		Vector3 vector = target.position + new Vector3(0, target.renderer.bounds.extents.y, 0) / 2;
+		StartCoroutine_Auto(LookAtPoint(vector));
 	}
 
 	public void DialogClosed()
@@ -113,11 +113,11 @@ public class CameraController : MonoBehaviour
 	{
 		// The look direction is fixed once from the camera position at start; later camera
 		// movement does not re-aim it.
-		Quaternion finalRot = Quaternion.LookRotation(targetPoint - ((Component)Camera.main).transform.position);
-		AnimationCurve curve = AnimationCurve.EaseInOut((float)0, (float)0, (float)1, (float)1);
+		Quaternion finalRot = Quaternion.LookRotation(targetPoint - Camera.main.transform.position);
+		AnimationCurve curve = AnimationCurve.EaseInOut(0, 0, 1, 1);
 		Quaternion tempVal = activePath.targetObject.transform.rotation;
-		FollowPathMouseLookModifier modifier = (FollowPathMouseLookModifier)((Component)activePath).GetComponent(typeof(FollowPathMouseLookModifier));
-		float counter = (float)0;
+		FollowPathMouseLookModifier modifier = (FollowPathMouseLookModifier)activePath.GetComponent(typeof(FollowPathMouseLookModifier));
+		float counter = 0;
 		// Stops on elapsed time, not on reaching finalRot; the last frame's fraction is just under
 		// 1.
 		while (counter < 1.3f)
@@ -133,7 +133,7 @@ public class CameraController : MonoBehaviour
 
 	public void SuspendMouseLook(bool val)
 	{
-		FollowPathMouseLookModifier followPathMouseLookModifier = (FollowPathMouseLookModifier)((Component)activePath).GetComponent(typeof(FollowPathMouseLookModifier));
+		FollowPathMouseLookModifier followPathMouseLookModifier = (FollowPathMouseLookModifier)activePath.GetComponent(typeof(FollowPathMouseLookModifier));
 		followPathMouseLookModifier.SetSuspendMouseLook(val);
 		// Mouse look and the modifier's pause timer always take opposite states.
 		followPathMouseLookModifier.SetPauseTimer(!val);
@@ -151,31 +151,31 @@ public class CameraController : MonoBehaviour
 
 	public void ReadyCutsceneCamera()
 	{
-		((Component)primaryGameCamera).tag = "NotMainCamera";
-		((Component)cutsceneCamera).tag = "MainCamera";
-		((Behaviour)cutsceneCamera).enabled = true;
-		((Behaviour)primaryGameCamera).enabled = false;
+		primaryGameCamera.tag = "NotMainCamera";
+		cutsceneCamera.tag = "MainCamera";
+		cutsceneCamera.enabled = true;
+		primaryGameCamera.enabled = false;
 		// The child named "OffsetCamera" must exist under the primary camera, or this lookup
 		// fails.
-		Behaviour gameCam = ((Behaviour)((Component)((Component)primaryGameCamera).transform.Find("OffsetCamera")).camera);
-		((Behaviour)gameCam).enabled = false;
+		Behaviour gameCam = primaryGameCamera.transform.Find("OffsetCamera").camera;
+		gameCam.enabled = false;
 		// Depth 60 puts the cutscene camera above the game cameras; ReadyNormalCamera drops it to
 		// -10.
-		cutsceneCamera.depth = (float)60;
-		((Behaviour)cutsceneCamera).enabled = true;
-		((Behaviour)primaryGameCamera).enabled = false;
+		cutsceneCamera.depth = 60;
+		cutsceneCamera.enabled = true;
+		primaryGameCamera.enabled = false;
 	}
 
 	public void ReadyNormalCamera()
 	{
-		((Component)primaryGameCamera).tag = "MainCamera";
-		((Component)cutsceneCamera).tag = "NotMainCamera";
-		((Behaviour)cutsceneCamera).enabled = false;
-		((Behaviour)primaryGameCamera).enabled = true;
-		((Behaviour)((Component)((Component)primaryGameCamera).transform.Find("OffsetCamera")).camera).enabled = true;
-		cutsceneCamera.depth = (float)-10;
-		((Behaviour)cutsceneCamera).enabled = false;
-		((Behaviour)primaryGameCamera).enabled = true;
+		primaryGameCamera.tag = "MainCamera";
+		cutsceneCamera.tag = "NotMainCamera";
+		cutsceneCamera.enabled = false;
+		primaryGameCamera.enabled = true;
+		primaryGameCamera.transform.Find("OffsetCamera").camera.enabled = true;
+		cutsceneCamera.depth = -10;
+		cutsceneCamera.enabled = false;
+		primaryGameCamera.enabled = true;
 	}
 
 	public void Main()
