@@ -72,7 +72,7 @@ public class CameraController : MonoBehaviour
 		pathDir = dir;
 		// Read the mouse-look factor from the outgoing path before it is replaced, so the view
 		// carries over to the new path.
-		Vector3 vector = ((FollowPathMouseLookModifier)activePath.GetComponent(typeof(FollowPathMouseLookModifier))).MouseLookFactor();
+		Vector3 mouseLookFactor = ((FollowPathMouseLookModifier)activePath.GetComponent(typeof(FollowPathMouseLookModifier))).MouseLookFactor();
 		// A path that is still playing blocks the new one; pathDir has already been updated
 		// regardless.
 		if (activePath.GetPlayingTrack())
@@ -81,7 +81,7 @@ public class CameraController : MonoBehaviour
 			return;
 		}
 		activePath = givenPath;
-		((FollowPathMouseLookModifier)activePath.GetComponent(typeof(FollowPathMouseLookModifier))).SetModifierValue(vector);
+		((FollowPathMouseLookModifier)activePath.GetComponent(typeof(FollowPathMouseLookModifier))).SetModifierValue(mouseLookFactor);
 		if (dir == Direction.Forward)
 		{
 			activePath.SetNormalizedPathTime(0);
@@ -100,8 +100,8 @@ public class CameraController : MonoBehaviour
 		SuspendMouseLook(true);
 		// The height is half the renderer's vertical extent (itself half the bounds height), so
 		// the aim sits a quarter of the bounds height above the target position.
-		Vector3 vector = target.position + new Vector3(0, target.renderer.bounds.extents.y, 0) / 2;
-		StartCoroutine_Auto(LookAtPoint(vector));
+		Vector3 lookPoint = target.position + new Vector3(0, target.renderer.bounds.extents.y, 0) / 2;
+		StartCoroutine_Auto(LookAtPoint(lookPoint));
 	}
 
 	public void DialogClosed()
@@ -115,7 +115,7 @@ public class CameraController : MonoBehaviour
 		// movement does not re-aim it.
 		Quaternion finalRot = Quaternion.LookRotation(targetPoint - Camera.main.transform.position);
 		AnimationCurve curve = AnimationCurve.EaseInOut(0, 0, 1, 1);
-		Quaternion tempVal = activePath.targetObject.transform.rotation;
+		Quaternion currentRot = activePath.targetObject.transform.rotation;
 		FollowPathMouseLookModifier modifier = (FollowPathMouseLookModifier)activePath.GetComponent(typeof(FollowPathMouseLookModifier));
 		float counter = 0;
 		// Stops on elapsed time, not on reaching finalRot; the last frame's fraction is just under
@@ -124,19 +124,19 @@ public class CameraController : MonoBehaviour
 		{
 			// Slerp from the already-blended rotation, so the ease speeds up over 1.3 seconds
 			// rather than tracing a linear arc.
-			tempVal = Quaternion.Slerp(tempVal, finalRot, counter / 1.3f);
-			modifier.SetModifierValue(tempVal.eulerAngles);
+			currentRot = Quaternion.Slerp(currentRot, finalRot, counter / 1.3f);
+			modifier.SetModifierValue(currentRot.eulerAngles);
 			counter += Time.deltaTime;
 			yield return null;
 		}
 	}
 
-	public void SuspendMouseLook(bool val)
+	public void SuspendMouseLook(bool suspend)
 	{
 		FollowPathMouseLookModifier followPathMouseLookModifier = (FollowPathMouseLookModifier)activePath.GetComponent(typeof(FollowPathMouseLookModifier));
-		followPathMouseLookModifier.SetSuspendMouseLook(val);
+		followPathMouseLookModifier.SetSuspendMouseLook(suspend);
 		// Mouse look and the modifier's pause timer always take opposite states.
-		followPathMouseLookModifier.SetPauseTimer(!val);
+		followPathMouseLookModifier.SetPauseTimer(!suspend);
 	}
 
 	public void SkipTrack()

@@ -119,13 +119,13 @@ public class FollowPath : MonoBehaviour
 		if (counterLimit > animationLength)
 			counterLimit = animationLength;
 		float counter = 0f;
-		Quaternion tempVal = targetObject.transform.rotation;
+		Quaternion currentRot = targetObject.transform.rotation;
 		while (counter < counterLimit)
 		{
 			// Slerping from the previous result with a growing fraction accelerates toward
 			// finalRot; the last frame may stop short of it when the loop exits.
-			tempVal = Quaternion.Slerp(tempVal, finalRot, counter / counterLimit);
-			mouseLookModifier.SetModifierValue(tempVal.eulerAngles);
+			currentRot = Quaternion.Slerp(currentRot, finalRot, counter / counterLimit);
+			mouseLookModifier.SetModifierValue(currentRot.eulerAngles);
 			counter += Time.deltaTime;
 			yield return null;
 		}
