@@ -17,9 +17,8 @@ public class CameraFade : MonoBehaviour
 		if (inTransition){
 			// A lower GUI depth draws on top of GUI elements with a higher depth.
 			GUI.depth = 2;
-			float a = alpha;
 			Color col = GUI.color;
-			col.a = a;
+			col.a = alpha;
 			GUI.color = col;
 			// The fading overlay is toCam's image; alpha goes from 0 to 1 along the curve.
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height), renderTex, ScaleMode.ScaleToFit, false);

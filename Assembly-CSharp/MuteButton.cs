@@ -15,10 +15,8 @@ public class MuteButton : MonoBehaviour
 		hoverObject.active = false;
 		// Only the last enabled AudioListener found is kept.
 		AudioListener[] listeners = UnityEngine.Object.FindObjectsOfType(typeof(AudioListener)) as AudioListener[];
-		AudioListener l;
-		foreach (AudioListener l_loopVariable in listeners)
+		foreach (AudioListener l in listeners)
 		{
-			l = l_loopVariable;
 			if (l.enabled) audioListener =  l;
 		}
 	}
@@ -42,11 +40,9 @@ public class MuteButton : MonoBehaviour
 		// AudioListener.pause is static, so it mutes all audio and not just the stored listener.
 		AudioListener.pause = muteOn;
 		// Every GUIObject in the scene is told the mute state so it can update itself.
-		GUIObject[] guiObject = UnityEngine.Object.FindObjectsOfType(typeof(GUIObject)) as GUIObject[];
-		GUIObject o;
-		foreach (GUIObject o_loopVariable in guiObject)
+		GUIObject[] guiObjects = UnityEngine.Object.FindObjectsOfType(typeof(GUIObject)) as GUIObject[];
+		foreach (GUIObject o in guiObjects)
 		{
-			o = o_loopVariable;
 			o.SetMute(muteOn);
 		}
 		UpdateCheck();
