@@ -13,12 +13,12 @@ public class CameraFadeExample : MonoBehaviour
 	{
 		if (Input.anyKeyDown && !(cameraFade && cameraFade.inTransition)){
 			// A key press starts a new fade unless one is already running.
-			StartCoroutine(thing());
+			StartCoroutine(CrossFade());
 		}
 	}
 	
-	public virtual IEnumerator thing (){
-		if (!((cameraFade))){
+	public virtual IEnumerator CrossFade (){
+		if (!cameraFade){
 			cameraFade = ((CameraFade) GetComponent(typeof(CameraFade)));
 		}
 		// Waits for the whole fade before logging.
