@@ -15,7 +15,7 @@ public class ArtifactButton : MonoBehaviour
 	/// </summary>
 	public virtual void OnMouseDown()
 	{
-		GUIController.@Controller.journalView.ShowArtifacts();
+		GUIController.Controller.journalView.ShowArtifacts();
 	}
 
 	public virtual void Main()
