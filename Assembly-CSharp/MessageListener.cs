@@ -111,21 +111,20 @@ public class MessageListener : MonoBehaviour
 	
 	public virtual void AddListener(EventListener ev)
 	{
-		EventListener aEvent = ev;
 		UnityScript.Lang.Array tmpArray = null;
 		if (listeners!=null) tmpArray = new UnityScript.Lang.Array(listeners);
 		else tmpArray = new UnityScript.Lang.Array();
-		tmpArray.push(aEvent);
+		tmpArray.push(ev);
 		listeners = (EventListener[]) tmpArray.ToBuiltin(typeof(EventListener));
 	}
 	
 	/// <summary>
-	/// count is an index into listeners; listeners must not be null.
+	/// index is a position in listeners; listeners must not be null.
 	/// </summary>
-	public virtual void RemoveListener(int count)
+	public virtual void RemoveListener(int index)
 	{
 		UnityScript.Lang.Array tmpArray = new UnityScript.Lang.Array(listeners);
-		tmpArray.RemoveAt(count);
+		tmpArray.RemoveAt(index);
 		listeners = (EventListener[]) tmpArray.ToBuiltin(typeof(EventListener));
 	}
 	

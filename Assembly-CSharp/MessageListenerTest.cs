@@ -85,10 +85,10 @@ public class MessageListenerTest : MonoBehaviour
 		listeners = (string[]) tmpArray.ToBuiltin(typeof(string));
 	}
 	
-	public virtual void RemoveListener(int count)
+	public virtual void RemoveListener(int index)
 	{
 		UnityScript.Lang.Array tmpArray = new UnityScript.Lang.Array(listeners);
-		tmpArray.RemoveAt(count);
+		tmpArray.RemoveAt(index);
 		listeners = (string[]) tmpArray.ToBuiltin(typeof(string));
 	}
 	
