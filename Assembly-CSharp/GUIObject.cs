@@ -111,9 +111,9 @@ public class GUIObject : MonoBehaviour
 		audio.Play();
 	}
 
-	public void SetMute(bool b)
+	public void SetMute(bool mute)
 	{
-		mutedAudio = b;
+		mutedAudio = mute;
 	}
 
 	public IEnumerator HandleYield()
