@@ -37,7 +37,7 @@ public class spriteEngine : MonoBehaviour {
 	//private playback variables
 	[HideInInspector]
 	public Texture2D[] frames;
-	private float currentFr;
+	private float currentFrameRate;
 	private bool playInverted;
 	private int previewCounter = 0;
 	private int currentlyLoadedLib;
@@ -69,7 +69,7 @@ public class spriteEngine : MonoBehaviour {
 		t = (Texture2D[])a.ToBuiltin(typeof(Texture2D));
 		
 		//create a new timeline obj
-		var temp = new timeline(n,t,fr);
+		var newClip = new timeline(n,t,fr);
 		
 		//see if we have a lib to apend to, or create a new one
 		var index = 0;
@@ -81,7 +81,7 @@ public class spriteEngine : MonoBehaviour {
 			MonoBehaviour.print("add to lib");
 			
 			timelineBuffer = new UnityScript.Lang.Array((IEnumerable)lib);
-			timelineBuffer.Push(temp);
+			timelineBuffer.Push(newClip);
 			lib = new timeline[timelineBuffer.length];
 			lib = (timeline[])timelineBuffer.ToBuiltin(typeof(timeline));
 			
@@ -98,14 +98,14 @@ public class spriteEngine : MonoBehaviour {
 			
 		}
 		
-		lib[index] = temp;
+		lib[index] = newClip;
 		libPopulated = true;
 		
 		//and add the name of the clip so that the artist can select it
-		var temp2 = new UnityScript.Lang.Array((IEnumerable)libNames);
-		temp2.Push(n);
-		libNames = new string[temp2.length];
-		libNames = (string[])temp2.ToBuiltin(typeof(string));
+		var namesBuffer = new UnityScript.Lang.Array((IEnumerable)libNames);
+		namesBuffer.Push(n);
+		libNames = new string[namesBuffer.length];
+		libNames = (string[])namesBuffer.ToBuiltin(typeof(string));
 		
 	}
 	
@@ -138,7 +138,7 @@ public class spriteEngine : MonoBehaviour {
 		frames = new Texture2D[lib[i].textures.Length];
 		frames = lib[i].textures;
 		
-		currentFr = lib[i].frameRate;
+		currentFrameRate = lib[i].frameRate;
 		
 		clipLoaded = true;
 		
@@ -150,7 +150,7 @@ public class spriteEngine : MonoBehaviour {
 	public IEnumerator playClip(){
 		
 		//determine how long frame should last
-		float timePerFrame =  1/currentFr;
+		float timePerFrame =  1/currentFrameRate;
 		
 		previewCounter = 0;
 		
