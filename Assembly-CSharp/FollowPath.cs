@@ -80,8 +80,7 @@ public class FollowPath : MonoBehaviour
 		{
 			// The speed curve remaps normalized time to path progress, so easing changes pace
 			// without changing duration.
-			float val = speed.Evaluate(pathTime);
-			targetObject.transform.position = iTween.PointOnPath(path, val);
+			targetObject.transform.position = iTween.PointOnPath(path, speed.Evaluate(pathTime));
 		}
 	}
 
@@ -120,13 +119,13 @@ public class FollowPath : MonoBehaviour
 		if (counterLimit > animationLength)
 			counterLimit = animationLength;
 		float counter = 0f;
-		Quaternion tempVal = targetObject.transform.rotation;
+		Quaternion currentRot = targetObject.transform.rotation;
 		while (counter < counterLimit)
 		{
 			// Slerping from the previous result with a growing fraction accelerates toward
 			// finalRot; the last frame may stop short of it when the loop exits.
-			tempVal = Quaternion.Slerp(tempVal, finalRot, counter / counterLimit);
-			mouseLookModifier.SetModifierValue(tempVal.eulerAngles);
+			currentRot = Quaternion.Slerp(currentRot, finalRot, counter / counterLimit);
+			mouseLookModifier.SetModifierValue(currentRot.eulerAngles);
 			counter += Time.deltaTime;
 			yield return null;
 		}
@@ -247,12 +246,11 @@ public class FollowPath : MonoBehaviour
 
 	public void SetRenderersToFalse()
 	{
-		bool val = true;
 		// Path markers are hidden at play time; each point must have a renderer.
-		foreach (Transform transform in path)
+		foreach (Transform point in path)
 		{
-			if (transform.renderer.enabled == val)
-				transform.renderer.enabled = false;
+			if (point.renderer.enabled)
+				point.renderer.enabled = false;
 		}
 		if (renderer)
 			renderer.enabled = false;
