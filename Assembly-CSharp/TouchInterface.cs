@@ -46,13 +46,13 @@ public class TouchInterface : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if ((bool)(0 < Input.touchCount))
+		if (0 < Input.touchCount)
 		{
 			TouchInterface.inputPosition = Input.touches[0].position;
 		}
 		// The mouse branch runs after the touch branch, so without a held mouse button any touch
 		// position is overwritten by (-1, -1).
-		if ((bool)Input.GetKey(KeyCode.Mouse0))
+		if (Input.GetKey(KeyCode.Mouse0))
 		{
 			TouchInterface.inputPosition = Input.mousePosition;
 		}
@@ -60,7 +60,7 @@ public class TouchInterface : MonoBehaviour
 		{
 			TouchInterface.inputPosition = new Vector2(-1f, -1f);
 		}
-		if ((bool)(this.prevInputPos != new Vector2(-1f, -1f) && (bool)(TouchInterface.inputPosition != new Vector2(-1f, -1f))))
+		if (this.prevInputPos != new Vector2(-1f, -1f) && TouchInterface.inputPosition != new Vector2(-1f, -1f))
 		{
 			TouchInterface.touchMovement = TouchInterface.inputPosition - this.prevInputPos;
 		}
@@ -69,21 +69,21 @@ public class TouchInterface : MonoBehaviour
 			TouchInterface.touchMovement = Vector2.zero;
 		}
 		// Transition from no press to press counts as a press.
-		if ((bool)(this.prevInputPos == new Vector2(-1f, -1f) && (bool)(TouchInterface.inputPosition != new Vector2(-1f, -1f))))
+		if (this.prevInputPos == new Vector2(-1f, -1f) && TouchInterface.inputPosition != new Vector2(-1f, -1f))
 		{
-			this.CheckMouseMessages((bool)true, TouchInterface.inputPosition);
+			this.CheckMouseMessages(true, TouchInterface.inputPosition);
 		}
 		// Release uses the last pressed position, because the current one is already (-1, -1).
-		if ((bool)(this.prevInputPos != new Vector2(-1f, -1f) && (bool)(TouchInterface.inputPosition == new Vector2(-1f, -1f))))
+		if (this.prevInputPos != new Vector2(-1f, -1f) && TouchInterface.inputPosition == new Vector2(-1f, -1f))
 		{
-			this.CheckMouseMessages((bool)false, this.prevInputPos);
+			this.CheckMouseMessages(false, this.prevInputPos);
 		}
 		this.prevInputPos = TouchInterface.inputPosition;
 	}
 
 	public virtual void CheckMouseMessages(bool mouseStateDown, Vector2 mouseInputPos)
 	{
-		Vector3 inputPos3d = new Vector3(mouseInputPos.x, mouseInputPos.y, (float)0);
+		Vector3 inputPos3d = new Vector3(mouseInputPos.x, mouseInputPos.y, 0f);
 		Ray rayOldSchool = default(Ray);
 		RaycastHit hitOldSchool = default(RaycastHit);
 		int i = 0;
@@ -92,9 +92,9 @@ public class TouchInterface : MonoBehaviour
 		while (i < this.cameras.Length)
 		{
 			rayOldSchool = cameras[i].ScreenPointToRay(inputPos3d);
-			if ((bool)Physics.Raycast(rayOldSchool, out hitOldSchool))
+			if (Physics.Raycast(rayOldSchool, out hitOldSchool))
 			{
-				if ((bool)mouseStateDown)
+				if (mouseStateDown)
 				{
 					this.mouseDownObject = hitOldSchool.collider.gameObject;
 					// DontRequireReceiver lets objects ignore the message without errors.
@@ -111,7 +111,7 @@ public class TouchInterface : MonoBehaviour
 				}
 			}
 			// MouseUp goes to the object pressed earlier, wherever the pointer is released.
-			if ((bool)(!mouseStateDown && (bool)this.mouseDownObject))
+			if (!mouseStateDown && this.mouseDownObject)
 			{
 				this.mouseDownObject.SendMessage("MouseUp", null, SendMessageOptions.DontRequireReceiver);
 				this.mouseDownObject = null;
@@ -125,7 +125,7 @@ public class TouchInterface : MonoBehaviour
 				}
 			}
 			// Once a press has landed, the remaining cameras are skipped.
-			if ((bool)this.mouseDownObject)
+			if (this.mouseDownObject)
 			{
 				return;
 			}
