@@ -30,7 +30,7 @@ public class UVAnim : MonoBehaviour
 
 	public virtual void Start()
 	{
-		if ((bool)this.playAutomatically)
+		if (this.playAutomatically)
 		{
 			this.StartCoroutine_Auto(this.Play());
 		}
@@ -80,10 +80,10 @@ public class UVAnim : MonoBehaviour
 
 	public virtual IEnumerator Play()
 	{
-		this.okToPlay = (bool)true;
-		if ((bool)this.loop)
+		this.okToPlay = true;
+		if (this.loop)
 		{
-			while ((bool)this.okToPlay)
+			while (this.okToPlay)
 			{
 				// Each pass waits for a full cycle to finish, then checks okToPlay again before
 				// starting another.
@@ -100,7 +100,7 @@ public class UVAnim : MonoBehaviour
 	{
 		this.StopCoroutine("PlayCoroutine");
 		// Clearing the flag ends the loop in Play once the current iteration finishes.
-		this.okToPlay = (bool)false;
+		this.okToPlay = false;
 		this.GoToFrame(0);
 	}
 
@@ -108,7 +108,7 @@ public class UVAnim : MonoBehaviour
 	{
 		float f = default(float);
 		// f advances by frameRate per second; at 24 FPS with 48 frames, a cycle takes 2 seconds.
-		while (f < (float)this.frames.Length)
+		while (f < this.frames.Length)
 		{
 			// Slow frames skip indices rather than slowing the animation.
 			this.GoToFrame((int)Mathf.Floor(f));
