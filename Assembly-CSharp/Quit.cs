@@ -13,17 +13,14 @@ public class Quit : MonoBehaviour
 	public virtual void OnMouseDown()
 	{
 		// Sets r, g and b to 0 one at a time, which leaves alpha unchanged.
-		int val = 0;
 		Color mainColor = this.renderer.material.color;
-		mainColor.r = val;
+		mainColor.r = 0;
 		this.renderer.material.color = mainColor;
-		val = 0;
 		mainColor = this.renderer.material.color;
-		mainColor.g = val;
+		mainColor.g = 0;
 		this.renderer.material.color = mainColor;
-		val = 0;
 		mainColor = this.renderer.material.color;
-		mainColor.b = val;
+		mainColor.b = 0;
 		this.renderer.material.color = mainColor;
 	}
 
@@ -32,51 +29,42 @@ public class Quit : MonoBehaviour
 		// Application.Quit is ignored in the editor and web player, so the colour reset below
 		// still runs there.
 		Application.Quit();
-		float val = 0.5f;
 		Color mainColor = this.renderer.material.color;
-		mainColor.r = val;
+		mainColor.r = 0.5f;
 		this.renderer.material.color = mainColor;
-		val = 0.5f;
 		mainColor = this.renderer.material.color;
-		mainColor.g = val;
+		mainColor.g = 0.5f;
 		this.renderer.material.color = mainColor;
-		val = 0.5f;
 		mainColor = this.renderer.material.color;
-		mainColor.b = val;
+		mainColor.b = 0.5f;
 		this.renderer.material.color = mainColor;
 	}
 
 	public virtual void OnMouseEnter()
 	{
 		// Hover sets mid grey (0.5, 0.5, 0.5) without touching alpha.
-		float val = 0.5f;
 		Color mainColor = this.renderer.material.color;
-		mainColor.r = val;
+		mainColor.r = 0.5f;
 		this.renderer.material.color = mainColor;
-		val = 0.5f;
 		mainColor = this.renderer.material.color;
-		mainColor.g = val;
+		mainColor.g = 0.5f;
 		this.renderer.material.color = mainColor;
-		val = 0.5f;
 		mainColor = this.renderer.material.color;
-		mainColor.b = val;
+		mainColor.b = 0.5f;
 		this.renderer.material.color = mainColor;
 	}
 
 	public virtual void OnMouseExit()
 	{
 		// Leaving the button restores black, the same colour as when it is pressed.
-		int val = 0;
 		Color mainColor = this.renderer.material.color;
-		mainColor.r = val;
+		mainColor.r = 0;
 		this.renderer.material.color = mainColor;
-		val = 0;
 		mainColor = this.renderer.material.color;
-		mainColor.g = val;
+		mainColor.g = 0;
 		this.renderer.material.color = mainColor;
-		val = 0;
 		mainColor = this.renderer.material.color;
-		mainColor.b = val;
+		mainColor.b = 0;
 		this.renderer.material.color = mainColor;
 	}
 
