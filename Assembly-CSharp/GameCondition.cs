@@ -35,7 +35,6 @@ public class GameCondition
 	/// </summary>
 	public virtual bool Matches(GameCondition gc)
 	{
-		bool result;
 		if (this.overallStage == gc.overallStage)
 		{
 			if (this.overallStage == OverallStage.Intro)
@@ -43,25 +42,21 @@ public class GameCondition
 				Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)this.introStage, " "), (object)gc.introStage));
 				if (this.introStage == gc.introStage)
 				{
-					result = true;
-					return result;
+					return true;
 				}
 			}
 			else if (this.overallStage == OverallStage.Character)
 			{
 				if (this.characterStage == gc.characterStage)
 				{
-					result = true;
-					return result;
+					return true;
 				}
 			}
 			else if (this.overallStage == OverallStage.Final && this.finalStage == gc.finalStage)
 			{
-				result = true;
-				return result;
+				return true;
 			}
 		}
-		result = false;
-		return result;
+		return false;
 	}
 }
