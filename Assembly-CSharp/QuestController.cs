@@ -78,7 +78,7 @@ public class QuestController : MonoBehaviour {
 
             // Falls back to the speaking character's current dialog when no quest was assigned.
             if(!activeQuest)
-                activeQuest = (CharacterDialog)
+                activeQuest =
                     ((CharacterScript)characters[d.name]).GetDialog();
 
             activeQuest.questFinished = true;
