@@ -150,14 +150,14 @@ public class InventoryView : MonoBehaviour {
 	}
 	
 	public virtual void RemoveItem(GameObject item) {
-		for (int count = 0; count < inventory.Count; count++) {
-			print(inventory[count]);
+		for (int i = 0; i < inventory.Count; i++) {
+			print(inventory[i]);
 			// Matching is by name, so every copy with the same name is removed. Removing at an
 			// index shifts the next entry into that index, so the loop looks at that index again.
-			if (((UnityEngine.Object)inventory[count]).name == item.name) {
-				Destroy((UnityEngine.Object)inventory[count]);	
-				inventory.RemoveAt(count);
-				count--;
+			if (((UnityEngine.Object)inventory[i]).name == item.name) {
+				Destroy((UnityEngine.Object)inventory[i]);	
+				inventory.RemoveAt(i);
+				i--;
 			}			
 		}
 		
