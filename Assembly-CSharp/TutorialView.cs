@@ -35,11 +35,11 @@ public virtual void Start (){
 tutText.ShowDialog(string.Empty, false);
 return;
 }
-public virtual void ShowTut (int num){
-activeTut = num;
+public virtual void ShowTut (int index){
+activeTut = index;
 StopCoroutine("ShowTut");
 tutBG.StartCoroutine(tutBG.OnScreen());
-tutText.ShowDialog(tutorials[num], false);
+tutText.ShowDialog(tutorials[index], false);
 return;
 }
 /// <summary>
