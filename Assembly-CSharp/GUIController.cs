@@ -121,7 +121,7 @@ public class GUIController : MonoBehaviour
 			// Objects below y = -10 are treated as the journal copies; a world artifact reads
 			// "Unknown Artifact" until it is collected, while journal copies always show
 			// "Examine".
-			if (!((!(@object.transform.position.y < -10)) ? (((Artifact)@object.GetComponent(typeof(Artifact))).collected ? false : true) : false))
+			if (@object.transform.position.y < -10 || ((Artifact)@object.GetComponent(typeof(Artifact))).collected)
 			{
 				labelText = RuntimeServices.op_Addition("Examine ", detail);
 			}

@@ -26,7 +26,7 @@ public class GameCondition
 	public virtual bool MatchOverallChar(GameCondition gc)
 	{
 		// True only when both the overall stage and the character stage are equal.
-		return (!this.MatchPrimary(gc) || !this.MatchCharStage(gc)) ? false : true;
+		return this.MatchPrimary(gc) && this.MatchCharStage(gc);
 	}
 
 	/// <summary>
